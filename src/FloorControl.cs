@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ColorSpeed
+{
+    /// <summary>
+    /// Minimum 0.01 keeps each channel from being zero.
+    /// </summary>
+    [Range(0.01f, 1f)]
+    public float H;
+
+    [Range(0.01f, 1f)]
+    public float S;
+
+    [Range(0.01f, 1f)]
+    public float V;
+}
+
+[Serializable]
+public class FloorControlProperties
+{
+    public bool active;
+
+    public bool fading;
+
+    public bool endingFading;
+
+    public bool ended;
+
+    public bool trapFloor;
+
+    public bool ignore;
+}
