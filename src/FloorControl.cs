@@ -16,19 +16,3 @@ public class ColorSpeed
     [Range(0.01f, 1f)]
     public float V;
 }
-
-[Serializable]
-public class FloorControlProperties
-{
-    public bool active;
-
-    public bool fading;
-
-    public bool endingFading;
-
-    public bool ended;
-
-    public bool trapFloor;
-
-    public bool ignore;
-}

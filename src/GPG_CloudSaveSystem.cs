@@ -63,10 +63,10 @@ public class GPG_CloudSaveSystem : MonoBehaviour
 		}
 
 		Debug.Log("Decoding cloud data from bytes.");
-		string stringData = FromBytes(cloudData);
+		object cloudSave = FromBytes(cloudData);
 
 		Debug.Log("Merging with existing game progress.");
-		MergeWith(stringData);
+		MergeWith(cloudSave);
 	}
 
 	//Load state from cloud helper
@@ -164,7 +164,7 @@ public class GPG_CloudSaveSystem : MonoBehaviour
         }
     }
 
-    // Do the actual merging of game progress, here represented abstractly as "serialized".
+    // The cloud copy replaces the local progress.
     private void MergeWith(object other)
     {
 		SaveManager.save = (GameData)other;
@@ -190,11 +190,14 @@ public class GPG_CloudSaveSystem : MonoBehaviour
         return bytes;
     }
 
-    // decode cloud save data and return object
-    string FromBytes(byte[] bytes)
+    // decode cloud save data and return object: the reverse of ObjectToByteArray
+    object FromBytes(byte[] bytes)
     {
-        string s = System.Text.Encoding.UTF8.GetString(bytes);
-        return s;
+		System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+		using (System.IO.MemoryStream ms = new System.IO.MemoryStream(bytes))
+		{
+			return bf.Deserialize(ms);
+		}
     }
 
 	// this function should be called from a click event handler to show the built in save ui for the player

@@ -1,4 +1,3 @@
-using Events;
 using UnityEngine;
 
 public class LoginDateManager : MonoBehaviour
