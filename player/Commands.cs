@@ -9,7 +9,8 @@
 //   key Up|Down|Left|Right hold that button for one frame
 //   tap X Y                press the mouse at a screen point, then release
 //   swipe X Y DX DY        press at a point, drag by (DX, DY), then release
-//   show                   print the scene, the board, the save's totals and every active Text
+//   show                   print the scene, the board (in game) or the sound, the save's totals
+//                          and lives, the map buttons, the running animations, every active Text
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -33,9 +34,19 @@ class Commands
     double lastFrame;
     double nextFrame;
 
-    public Commands(TextReader input)
+    /// <summary>
+    /// A script file is read whole, so its commands run back to back; standard input is read
+    /// aside, so frames keep running while a person types.
+    /// </summary>
+    public Commands(TextReader input, bool script)
     {
-        // Lines are read aside, so frames keep running while a person types.
+        if (script)
+        {
+            string line;
+            while ((line = input.ReadLine()) != null) lines.Add(line);
+            lines.CompleteAdding();
+            return;
+        }
         var reader = new Thread(() =>
         {
             string line;
@@ -301,6 +312,7 @@ class Commands
         string scene = SceneManager.GetActiveScene().name;
         Console.WriteLine("scene: " + scene);
         if (scene == "InGame") InGameScene.Show();
+        else Console.WriteLine(InGameScene.SoundLine().TrimEnd());
 
         GameData save = SaveManager.save;
         if (save != null)
@@ -359,11 +371,13 @@ class Commands
         }
     }
 
-    /// <summary>The object's name with its parent's, enough to tell the panels' texts apart.</summary>
+    /// <summary>The object's name after its parent's and grandparent's, enough to tell the panels' texts apart.</summary>
     static string Path(GameObject go)
     {
-        Transform parent = go.transform.parent;
-        return parent != null ? parent.gameObject.name + "/" + go.name : go.name;
+        string path = go.name;
+        Transform t = go.transform.parent;
+        for (int i = 0; i < 2 && t != null; i++, t = t.parent) path = t.gameObject.name + "/" + path;
+        return path;
     }
 
     #endregion

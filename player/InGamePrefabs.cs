@@ -73,7 +73,8 @@ public static partial class InGameScene
     static GameObject Model(string name)
     {
         GameObject root = new GameObject(name);
-        Child("Model", root).AddComponent<MeshRenderer>();
+        // The model keeps the prefab's name, so the piece's kind stays readable once placed.
+        Child("Model: " + name, root).AddComponent<MeshRenderer>();
         return root;
     }
 

@@ -50,12 +50,12 @@ public static partial class InGameScene
         ads.adsFrequencyInGame = 50;
 
         // The object MapFunctions.EnableOnlyStarterMap moves under the starter map.
-        Obj("BoardCollider", null);
+        GameObject boardCollider = Obj("BoardCollider", null);
 
-        BuildCanvas(cameraAnimator);
+        BuildCanvas(cameraAnimator, boardCollider);
     }
 
-    static void BuildCanvas(Animator cameraAnimator)
+    static void BuildCanvas(Animator cameraAnimator, GameObject boardCollider)
     {
         GameObject canvas = Obj("InGameCanvas", null);
         canvas.AddComponent<Canvas>();
@@ -75,7 +75,7 @@ public static partial class InGameScene
         ui.energyBlockBottom = BuildEnergyBlockBottom(canvas.transform);
         ui.misc = new UIMisc();
         ui.misc.camera = cameraAnimator;
-        ui.misc.collider = GameObject.Find("BoardCollider");
+        ui.misc.collider = boardCollider;
     }
 
     static UITop BuildTop(Transform parent)
@@ -92,7 +92,7 @@ public static partial class InGameScene
         // Hidden in the scene file; SwitchMaskBlocked shows it while masks are off.
         top.maskBlocked.enabled = false;
         top.maskOn = Obj("MasksOn", topObject.transform, false);
-        Caption("MasksOnText", top.maskOn.transform, 111);
+        Caption("MasksOnText", top.maskOn.transform, 113);
         top.maskOff = Obj("MasksOff", topObject.transform, false);
         Caption("MasksOffText", top.maskOff.transform, 114);
 
@@ -116,9 +116,9 @@ public static partial class InGameScene
         top.extraPPAnimator = top.extraPP.gameObject.AddComponent<Animator>();
 
         top.gameWon = Obj("GameWon", topObject.transform, false);
-        Label("GameWonText", top.gameWon.transform, Say(UILanguage.ID125, "Game Won"));
+        Caption("GameWonText", top.gameWon.transform, 111);
         top.gameLost = Obj("GameLost", topObject.transform, false);
-        Label("GameLostText", top.gameLost.transform, Say(UILanguage.ID124, "Game Over"));
+        Caption("GameLostText", top.gameLost.transform, 112);
 
         // The status panel: the level's record, its number and its power points. The same three
         // icons show the points made in the pause panel after a win.

@@ -41,6 +41,7 @@ public static partial class InGameScene
         {
             s.AppendFormat("result: {0} W left, {1} PP made\n", left, manager.PPsMade);
         }
+        DescribeSound(s);
         if (manager.maps == null || manager.maps.Count == 0)
         {
             s.Append("board: not mounted yet\n");
@@ -105,8 +106,17 @@ public static partial class InGameScene
         {
             string state = p.inTerminal ? ", in terminal" : p.dead ? ", fell off the board" : p.falling ? ", falling" : "";
             s.AppendFormat("battery {0} {1} at {2} facing {3}, moving {4}{5}{6}\n", p.playerNumber, ColourName(p.type),
-                Cell(p.position), p.facingDirection, p.movementDirection, p.mask != null && p.mask.enabled ? ", mask shown" : ", mask hidden", state);
+                Cell(p.position), p.facingDirection, p.movementDirection, MaskState(p), state);
         }
+        List<string> walls = new List<string>();
+        Transform wallsHolder = map.mapsHolder != null ? map.mapsHolder.transform.Find("walls") : null;
+        for (int i = 0; wallsHolder != null && i < wallsHolder.childCount; i++)
+        {
+            Transform wall = wallsHolder.GetChild(i);
+            string kind = wall.childCount > 0 ? wall.GetChild(0).gameObject.name.Replace("Model: ", "") : wall.gameObject.name;
+            walls.Add(kind + " " + Cell(new Vector2(wall.localPosition.x, wall.localPosition.z)));
+        }
+        if (walls.Count > 0) { s.Append("walls: ").Append(string.Join(", ", walls)).Append('\n'); }
         int n = 0;
         foreach (BlockController b in blocks)
         {
@@ -164,6 +174,45 @@ public static partial class InGameScene
         }
         s.AppendFormat("floors {0}: lit by pieces {1}{2}{3}\n", map.floors.Count, lit.Count,
             lit.Count > 0 ? " (" + string.Join(", ", lit) + ")" : "", ended > 0 ? ", lit by the win " + ended : "");
+    }
+
+    /// <summary>
+    /// The music playing and the sound effects played so far (a source keeps playing until
+    /// stopped; the stand-in's clips never end), with the volumes from the save.
+    /// </summary>
+    static void DescribeSound(StringBuilder s)
+    {
+        s.Append(SoundLine());
+    }
+
+    /// <summary>
+    /// The "sound: ..." line of `show` (any scene; "" before the music manager exists).
+    /// </summary>
+    public static string SoundLine()
+    {
+        StringBuilder s = new StringBuilder();
+        MusicManager music = MusicManager.instance;
+        if (music == null || SaveManager.save == null) { return ""; }
+        string playing = music.music2.isPlaying ? "game music" : music.music1.isPlaying ? "menu music" : "none";
+        List<string> played = new List<string>();
+        foreach (var field in typeof(MusicManager).GetFields())
+        {
+            if (field.FieldType == typeof(AudioSource) && field.Name != "music1" && field.Name != "music2")
+            {
+                AudioSource source = (AudioSource)field.GetValue(music);
+                if (source != null && source.isPlaying) { played.Add(field.Name); }
+            }
+        }
+        s.AppendFormat(CultureInfo.InvariantCulture, "sound: music {0} (on {1}, volume {2}), sound effects {3} (volume {4}){5}\n",
+            playing, YesNo(SaveManager.save.musicOn), music.music2.volume, SaveManager.save.SFXOn ? "on" : "off",
+            music.swipe.volume, played.Count > 0 ? ", played: " + string.Join(" ", played) : "");
+        return s.ToString();
+    }
+
+    static string MaskState(PlayerController p)
+    {
+        if (p.mask == null || !p.mask.enabled) { return ", mask hidden"; }
+        return p.mask.sprite != null ? ", mask " + p.mask.sprite.name : ", no mask chosen";
     }
 
     static List<T> Pieces<T>(Info map) where T : Component

@@ -139,7 +139,7 @@ static class MapMenuScene
         for (int i = 1; i <= 29; i++)
         {
             var row = Make.Obj("Achievement" + i, p);
-            var claim = Make.Button(row, "Claim", 20, false);
+            var claim = Make.Button(row, "Claim" + i, 20, false);
             claim.gameObject.AddComponent<UIFunctions>();
             achievements.achievements.Add(new global::UIAchievements
             {

@@ -18,6 +18,6 @@ static class Program
         InGameScene.Register();
 
         SceneManager.LoadScene("MainMenu");
-        return new Commands(input).Run();
+        return new Commands(input, args.Length > 0).Run();
     }
 }

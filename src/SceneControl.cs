@@ -66,6 +66,10 @@ public class SceneControl : MonoBehaviour
 
         AsyncOperation operation = SceneManager.LoadSceneAsync(scene);
         do { yield return null; } while (!operation.isDone);
+        // The scene's own coroutines (started in Awake) take their first step before the start-up
+        // hides anything; this coroutine may resume before them in the first frame.
+        yield return null;
+        yield return null;
 
         yield return StartUp(scene);
 

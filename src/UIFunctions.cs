@@ -346,7 +346,7 @@ public class UIFunctions : UnityEngine.MonoBehaviour
 
 	/// <summary>
 	/// Only "MapMenu" and "InGame" are acted on; any other toLoad value loads nothing, yet a life
-	/// is still drained and marked dirty.
+	/// is still drained. Only a level loaded again holds the next life.
 	/// </summary>
 	public void LoadFase()
 	{
@@ -364,7 +364,7 @@ public class UIFunctions : UnityEngine.MonoBehaviour
 		}
 		// The life is drained after the scene load is requested, in the same frame.
 		LivesControl.DrainLife(true);
-		LivesControl.MarkLiveAsDirty();
+		if (toLoad == "InGame") { LivesControl.MarkLiveAsDirty(); }
 	}
 
 	/// <summary>
