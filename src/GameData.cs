@@ -95,7 +95,7 @@ public class GameData
 
     public long powerPoints;
     /// <summary>
-    /// Sum of the best scores (watts left) of all won levels.
+    /// Watts gathered: each win adds the level's record (watts left).
     /// </summary>
     public long watts;
     public int fails;
