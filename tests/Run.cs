@@ -43,6 +43,15 @@ namespace Tests
 			return this;
 		}
 
+		/// <summary>What the n-th `show` of the script printed (counting from 0), up to the next command.</summary>
+		public string Shown(int n)
+		{
+			string[] parts = output.Split("> show\n");
+			Assert.True(parts.Length > n + 1, output);
+			int next = parts[n + 1].IndexOf("\n> ");
+			return next < 0 ? parts[n + 1] : parts[n + 1].Substring(0, next + 1);
+		}
+
 		/// <summary>The save file as the game left it.</summary>
 		public GameData Save
 		{
