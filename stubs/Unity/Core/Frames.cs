@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): the frame loop and lifecycle messages
 // (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Time, delayed
-// destruction, and EngineHost, the API the console player (and the tests) use to drive it all.
+// destruction, and EngineHost, the API the console player uses to drive it all.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,9 +19,6 @@ namespace UnityEngine
 		public static bool MouseHeld;
 		public static Vector3 MousePosition;
 		public static List<Touch> Touches = new List<Touch>();
-
-		/// <summary>Every exception a script threw in a message or coroutine (also printed).</summary>
-		public static readonly List<Exception> Errors = new List<Exception>();
 
 		/// <summary>
 		/// SceneManager.LoadScene(name) runs build to create the scene's objects. While it runs,
@@ -70,12 +67,6 @@ namespace UnityEngine
 			result.Add(go);
 			foreach (Transform child in go.transform.children) AddTree(child.owner, result);
 		}
-
-		/// <summary>
-		/// For tests: destroys every live object and forgets scenes, resources, coroutines, input,
-		/// errors and time. Static fields of the game's own classes are not touched.
-		/// </summary>
-		public static void Reset() { Engine.Reset(); }
 	}
 
 	public static class Time
@@ -89,23 +80,17 @@ namespace UnityEngine
 		public static int frameCount => Engine.frame;
 	}
 
-	public class YieldInstruction
-	{
-	}
-
 	/// <summary>Yielded from a coroutine: resumes it once that many seconds of game time have passed.</summary>
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	/// <summary>A running coroutine; yielding it waits until it ends.</summary>
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
-		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 
@@ -277,7 +262,6 @@ namespace UnityEngine
 
 		internal static void Report(Exception e)
 		{
-			EngineHost.Errors.Add(e);
 			Console.WriteLine("Error: " + e);
 		}
 
@@ -381,9 +365,9 @@ namespace UnityEngine
 
 		#region Coroutines
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = owner };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Advance(co);
@@ -563,34 +547,6 @@ namespace UnityEngine
 			catch (Exception e) { Report(e); }
 			finally { deferDepth--; }
 			FlushDeferred();
-		}
-
-		internal static void Reset()
-		{
-			foreach (GameObject go in new List<GameObject>(LiveObjects()))
-			{
-				if (!go.destroyed && go.transform.parentRef == null) DestroyNow(go);
-			}
-			purgeNeeded = true;
-			Purge();
-			coroutines.Clear();
-			destroyQueue.Clear();
-			foreach (Component c in deferred) c.queued = false;
-			deferred.Clear();
-			pendingLoads.Clear();
-			scenes.Clear();
-			resources.Clear();
-			activeScene = "";
-			deferDepth = 0;
-			assetDepth = 0;
-			time = 0;
-			deltaTime = 0;
-			frame = 0;
-			EngineHost.HeldButtons.Clear();
-			EngineHost.MouseHeld = false;
-			EngineHost.MousePosition = Vector3.zero;
-			EngineHost.Touches.Clear();
-			EngineHost.Errors.Clear();
 		}
 
 		#endregion

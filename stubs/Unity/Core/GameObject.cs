@@ -18,8 +18,6 @@ namespace UnityEngine
 		// Kept across scene loads (DontDestroyOnLoad, or under such an object).
 		internal bool kept;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -28,11 +26,6 @@ namespace UnityEngine
 			transformRef.owner = this;
 			components.Add(transformRef);
 			if (!asset) Engine.Register(this);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public Transform transform => transformRef;
@@ -44,8 +37,6 @@ namespace UnityEngine
 			get { return tagName; }
 			set { tagName = value ?? "Untagged"; }
 		}
-
-		public bool CompareTag(string tag) => tagName == tag;
 
 		public bool activeSelf => selfActive;
 
@@ -186,20 +177,6 @@ namespace UnityEngine
 				if (found != null) return found;
 			}
 			return default;
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			if (includeInactive || activeInHierarchy) Collect(list, includeInactive);
-			return list.ToArray();
-		}
-
-		void Collect<T>(List<T> list, bool includeInactive)
-		{
-			if (!includeInactive && !selfActive) return;
-			list.AddRange(GetComponents<T>());
-			foreach (Transform child in transformRef.children) child.owner.Collect(list, includeInactive);
 		}
 
 		#endregion

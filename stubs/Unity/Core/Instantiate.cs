@@ -17,8 +17,7 @@ namespace UnityEngine
 		static readonly MethodInfo memberwiseClone =
 			typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-		internal static Object Clone(Object original, Transform parent, bool worldPositionStays,
-			bool hasPose, Vector3 position, Quaternion rotation)
+		internal static Object Clone(Object original, bool hasPose, Vector3 position, Quaternion rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -43,19 +42,13 @@ namespace UnityEngine
 				Transform t = root.transform, st = source.transform;
 				if (hasPose)
 				{
-					if (parent != null) t.SetParent(parent, false);
 					t.position = position;
 					t.rotation = rotation;
-				}
-				else if (parent != null && !worldPositionStays)
-				{
-					t.SetParent(parent, false);
 				}
 				else
 				{
 					t.position = st.position;
 					t.rotation = st.rotation;
-					if (parent != null) t.SetParent(parent, true);
 				}
 			}
 			finally

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not Unity's code): Application, Debug (prints to standard
-// output), Input and Touch (set by the host through EngineHost), Screen (a 1080x1920 portrait
+// output), Input and Touch (set by the host through EngineHost), Screen (1080 wide, a portrait
 // phone), and a Camera that looks straight down: screen point (x, y) is ground point (x, 0, y) in
 // world units, and Physics.Raycast hits the ground plane y = 0.
 using System;
@@ -15,7 +15,6 @@ namespace UnityEngine
 		French = 14,
 		Portuguese = 28,
 		Spanish = 34,
-		Unknown = 42,
 	}
 
 	public enum NetworkReachability
@@ -85,22 +84,11 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("Error: " + (message ?? "Null")); }
 	}
 
-	public enum TouchPhase
-	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled,
-	}
-
 	/// <summary>One finger on the screen, in pixels (origin bottom left).</summary>
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public TouchPhase phase { get; set; }
 	}
 
 	/// <summary>What the host set in EngineHost for this frame.</summary>
@@ -120,7 +108,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width => 1080;
-		public static int height => 1920;
 	}
 
 	public struct Ray
@@ -133,14 +120,11 @@ namespace UnityEngine
 			this.origin = origin;
 			this.direction = direction.normalized;
 		}
-
-		public Vector3 GetPoint(float distance) => origin + direction * distance;
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public float distance { get; set; }
 	}
 
 	public static class Physics
@@ -154,11 +138,8 @@ namespace UnityEngine
 			float t = -o.y / d.y;
 			if (t < 0f || t > maxDistance) return false;
 			hitInfo.point = new Vector3(o.x + d.x * t, 0f, o.z + d.z * t);
-			hitInfo.distance = t;
 			return true;
 		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
 	}
 
 	/// <summary>A camera looking straight down on the ground plane.</summary>

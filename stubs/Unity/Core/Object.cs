@@ -3,7 +3,6 @@
 // and the inspector attributes the scripts carry, written from how the scripts use them.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -24,8 +23,6 @@ namespace UnityEngine
 			get { return objectName; }
 			set { objectName = value; }
 		}
-
-		internal bool IsAlive => !destroyed;
 
 		static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
 
@@ -75,33 +72,10 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
-			=> (T)Cloner.Clone(original, null, false, false, default, default);
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-			=> (T)Cloner.Clone(original, parent, false, false, default, default);
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-			=> (T)Cloner.Clone(original, parent, worldPositionStays, false, default, default);
+			=> (T)Cloner.Clone(original, false, default, default);
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-			=> (T)Cloner.Clone(original, null, false, true, position, rotation);
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-			=> (T)Cloner.Clone(original, parent, false, true, position, rotation);
-
-		/// <summary>The first component of type T on an active object of the loaded scenes, else null.</summary>
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in Engine.LiveObjects())
-			{
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components)
-				{
-					if (c is T t && !c.destroyed) return t;
-				}
-			}
-			return null;
-		}
+			=> (T)Cloner.Clone(original, true, position, rotation);
 	}
 
 	/// <summary>
@@ -136,16 +110,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => owner != null ? owner.GetComponent<T>() : default;
-
-		public Component GetComponent(Type type) => owner?.GetComponent(type);
-
-		public T[] GetComponents<T>() => owner != null ? owner.GetComponents<T>() : new T[0];
-
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-			=> owner != null ? owner.GetComponentInChildren<T>(includeInactive) : default;
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-			=> owner != null ? owner.GetComponentsInChildren<T>(includeInactive) : new T[0];
 
 		// True while the component should receive Update: on an active object and, for a
 		// behaviour, enabled.
@@ -198,7 +162,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
-			return Engine.Start(this, routine, null);
+			return Engine.Start(this, routine);
 		}
 
 		/// <summary>Starts the coroutine method of that name on this script (private ones too).</summary>
@@ -230,24 +194,7 @@ namespace UnityEngine
 				Engine.Report(e);
 				return null;
 			}
-			return Engine.Start(this, routine, methodName);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			if (routine == null) return;
-			Engine.Stop(co => co.owner == this && co.routine == routine);
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine == null) return;
-			Engine.Stop(co => co == routine);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			Engine.Stop(co => co.owner == this && co.methodName == methodName);
+			return Engine.Start(this, routine);
 		}
 
 		public void StopAllCoroutines()
@@ -265,40 +212,29 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = true)]
 	public class SpaceAttribute : Attribute
 	{
-		public readonly float height;
-		public SpaceAttribute() { height = 8f; }
-		public SpaceAttribute(float height) { this.height = height; }
+		public SpaceAttribute(float height) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class TooltipAttribute : Attribute
 	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+		public TooltipAttribute(string tooltip) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class RangeAttribute : Attribute
 	{
-		public readonly float min;
-		public readonly float max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute
 	{
 	}
 
@@ -308,9 +244,5 @@ namespace UnityEngine
 	{
 		internal readonly Type[] required;
 		public RequireComponent(Type requiredComponent) { required = new[] { requiredComponent }; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2)
-		{
-			required = new[] { requiredComponent, requiredComponent2 };
-		}
 	}
 }

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine (not Unity's code): scene loading (scenes are built by code the
 // host registered with EngineHost.RegisterScene), asynchronous operations, and Resources (assets
 // the host registered with EngineHost.Prefab / RegisterResource).
-using System;
 
 namespace UnityEngine
 {
 	/// <summary>Yielded from a coroutine: resumes it once isDone.</summary>
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal bool done;
 		// For operations that finish by themselves at the start of a given frame.
@@ -15,8 +14,6 @@ namespace UnityEngine
 		internal AsyncOperation() { }
 
 		public bool isDone => done || Time.frameCount >= readyFrame;
-
-		public float progress => isDone ? 1f : 0f;
 	}
 
 	public sealed class ResourceRequest : AsyncOperation
@@ -41,8 +38,6 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object => Load(path) as T;
 
 		/// <summary>Done at the start of the next frame.</summary>
-		public static ResourceRequest LoadAsync(string path) => new ResourceRequest(Load(path));
-
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load<T>(path));
 	}
 }

@@ -49,22 +49,6 @@ namespace UnityEngine
 		/// <summary>World scale as the product of the local scales (exact without skew).</summary>
 		public Vector3 lossyScale => parentRef == null ? localScl : Vector3.Scale(parentRef.lossyScale, localScl);
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRot.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
-
 		/// <summary>A point in this transform's space, in world space.</summary>
 		public Vector3 TransformPoint(Vector3 point)
 		{
@@ -150,15 +134,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) => children[index];
 
-		public int GetSiblingIndex() => parentRef == null ? 0 : parentRef.children.IndexOf(this);
-
-		public void SetAsLastSibling()
-		{
-			if (parentRef == null) return;
-			parentRef.children.Remove(this);
-			parentRef.children.Add(this);
-		}
-
 		/// <summary>A child by name (inactive ones too); "a/b" walks down the path.</summary>
 		public Transform Find(string n)
 		{
@@ -195,16 +170,10 @@ namespace UnityEngine
 	public sealed class RectTransform : Transform
 	{
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 
 		internal void CopyLayout(RectTransform from)
 		{
 			anchorMin = from.anchorMin;
-			anchorMax = from.anchorMax;
-			pivot = from.pivot;
-			sizeDelta = from.sizeDelta;
 		}
 	}
 }

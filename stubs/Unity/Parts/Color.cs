@@ -17,8 +17,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color white => new Color(1f, 1f, 1f, 1f);
-		public static Color black => new Color(0f, 0f, 0f, 1f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 
 		// h, s, v in [0, 1]; alpha 1.
 		public static Color HSVToRGB(float H, float S, float V)
@@ -45,14 +43,6 @@ namespace UnityEngine
 		public static implicit operator Color32(Color c) => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
 
 		static byte ToByte(float f) => (byte)Math.Round(Mathf.Clamp01(f) * 255f);
-
-		// Approximate, like Vector4.
-		public static bool operator ==(Color x, Color y)
-		{
-			float dr = x.r - y.r, dg = x.g - y.g, db = x.b - y.b, da = x.a - y.a;
-			return dr * dr + dg * dg + db * db + da * da < 1e-10f;
-		}
-		public static bool operator !=(Color x, Color y) => !(x == y);
 
 		public bool Equals(Color o) => r.Equals(o.r) && g.Equals(o.g) && b.Equals(o.b) && a.Equals(o.a);
 		public override bool Equals(object obj) => obj is Color c && Equals(c);

@@ -35,7 +35,7 @@ namespace UnityEngine
 		public Sprite sprite;
 	}
 
-	// Named shader values; nothing reads them but the scripts themselves and tests.
+	// Named shader values; nothing reads them but the player, which prints the colours.
 	public sealed class MaterialPropertyBlock
 	{
 		internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -45,11 +45,6 @@ namespace UnityEngine
 		public void SetVector(string name, Vector4 value) { values[name] = value; }
 
 		public Color GetColor(string name) => values.TryGetValue(name, out var v) && v is Color c ? c : default;
-		public float GetFloat(string name) => values.TryGetValue(name, out var v) && v is float f ? f : 0f;
-		public Vector4 GetVector(string name) => values.TryGetValue(name, out var v) && v is Vector4 w ? w : default;
-
-		public bool isEmpty => values.Count == 0;
-		public void Clear() { values.Clear(); }
 	}
 
 	public class Canvas : Behaviour

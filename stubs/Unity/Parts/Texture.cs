@@ -6,14 +6,11 @@ using StbImageSharp;
 
 namespace UnityEngine
 {
-	public class Texture : Object
+	public class Texture2D : Object
 	{
-		public virtual int width { get; protected set; }
-		public virtual int height { get; protected set; }
-	}
+		public int width { get; private set; }
+		public int height { get; private set; }
 
-	public class Texture2D : Texture
-	{
 		// width * height pixels, index = x + y * width, y = 0 is the bottom row.
 		internal Color32[] pixels;
 
@@ -25,13 +22,6 @@ namespace UnityEngine
 		}
 
 		public Color32[] GetPixels32() => (Color32[])pixels.Clone();
-
-		public Color GetPixel(int x, int y)
-		{
-			x = Math.Clamp(x, 0, width - 1);
-			y = Math.Clamp(y, 0, height - 1);
-			return pixels[x + y * width];
-		}
 
 		internal void Replace(int w, int h, Color32[] p)
 		{
@@ -67,28 +57,19 @@ namespace UnityEngine
 
 	public sealed class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-
 		Sprite() { }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite();
 		}
 	}
 
 	[Serializable]
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
 		public Rect(float x, float y, float width, float height)
 		{
-			this.x = x; this.y = y; this.width = width; this.height = height;
 		}
 	}
 }

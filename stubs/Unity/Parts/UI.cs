@@ -23,11 +23,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public abstract class MaskableGraphic : Graphic
-	{
-	}
-
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		Sprite m_Sprite;
 		Sprite m_OverrideSprite;
@@ -46,7 +42,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		string m_Text = "";
 
@@ -57,7 +53,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Selectable : UIBehaviour
+	public class Button : UIBehaviour
 	{
 		bool m_Interactable = true;
 
@@ -66,10 +62,6 @@ namespace UnityEngine.UI
 			get => m_Interactable;
 			set => m_Interactable = value;
 		}
-	}
-
-	public class Button : Selectable
-	{
 	}
 
 	public class ScrollRect : UIBehaviour

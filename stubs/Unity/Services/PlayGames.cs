@@ -33,7 +33,6 @@ namespace GooglePlayGames
 
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
-			Instance.configuration = configuration;
 		}
 
 		/// <summary>Makes this platform Social.Active.</summary>
@@ -43,7 +42,6 @@ namespace GooglePlayGames
 			return Instance;
 		}
 
-		private PlayGamesClientConfiguration configuration;
 		private readonly LocalPlayer user = new LocalPlayer();
 		private readonly SlotClient slots = new SlotClient();
 		private readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
@@ -117,7 +115,6 @@ namespace GooglePlayGames
 		private class LocalPlayer : ILocalUser
 		{
 			public string userName { get { return "Local Player"; } }
-			public string id { get { return "local"; } }
 			public bool authenticated { get; private set; }
 
 			public void Authenticate(Action<bool> callback)
@@ -143,13 +140,6 @@ namespace GooglePlayGames
 				return Path.Combine(Folder, Path.GetFileName(filename) + ".slot");
 			}
 
-			private static SlotMetadata Metadata(string filename, bool open)
-			{
-				string path = SlotPath(filename);
-				return new SlotMetadata(filename, open,
-					File.Exists(path) ? File.GetLastWriteTime(path) : default(DateTime));
-			}
-
 			private static bool SignedIn()
 			{
 				return Instance.user.authenticated;
@@ -169,7 +159,7 @@ namespace GooglePlayGames
 					callback(SavedGameRequestStatus.BadInputError, null);
 					return;
 				}
-				callback(SavedGameRequestStatus.Success, Metadata(filename, true));
+				callback(SavedGameRequestStatus.Success, new SlotMetadata(filename, true));
 			}
 
 			public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata,
@@ -183,7 +173,7 @@ namespace GooglePlayGames
 				Directory.CreateDirectory(Folder);
 				File.WriteAllBytes(SlotPath(metadata.Filename), updatedBinaryData);
 				Debug.Log("Play Games: cloud slot " + metadata.Filename + " written (" + updatedBinaryData.Length + " bytes)");
-				callback(SavedGameRequestStatus.Success, Metadata(metadata.Filename, false));
+				callback(SavedGameRequestStatus.Success, new SlotMetadata(metadata.Filename, false));
 			}
 
 			/// <summary>Gives null when nothing has been written to the slot yet.</summary>
@@ -225,24 +215,22 @@ namespace GooglePlayGames
 				Debug.Log("Play Games: slot picker \"" + uiTitle + "\" selected "
 					+ (chosen == null ? "a new slot" : "slot " + chosen));
 				callback(SelectUIStatus.SavedGameSelected,
-					chosen == null ? new SlotMetadata(string.Empty, false, default(DateTime)) : Metadata(chosen, false));
+					new SlotMetadata(chosen ?? string.Empty, false));
 			}
 		}
 
 		private class SlotMetadata : ISavedGameMetadata
 		{
-			public SlotMetadata(string filename, bool open, DateTime written)
+			public SlotMetadata(string filename, bool open)
 			{
 				Filename = filename;
 				IsOpen = open;
-				LastModifiedTimestamp = written;
 			}
 
 			public bool IsOpen { get; private set; }
 			public string Filename { get; private set; }
 			// No description is ever set by the game; the slot's name stands for it.
 			public string Description { get { return Filename; } }
-			public DateTime LastModifiedTimestamp { get; private set; }
 		}
 	}
 }
@@ -251,49 +239,37 @@ namespace GooglePlayGames.BasicApi
 {
 	public enum DataSource
 	{
-		ReadCacheOrNetwork,
-		ReadNetworkOnly
+		ReadCacheOrNetwork
 	}
 
-	/// <summary>Options the game sets before activating; the stand-in only keeps them.</summary>
+	/// <summary>Options the game sets before activating; the stand-in ignores them.</summary>
 	public class PlayGamesClientConfiguration
 	{
-		public bool SavedGamesEnabled { get; private set; }
-		public bool EmailRequested { get; private set; }
-		public bool ServerAuthCodeRequested { get; private set; }
-		public bool IdTokenRequested { get; private set; }
-
 		public class Builder
 		{
-			private readonly PlayGamesClientConfiguration configuration = new PlayGamesClientConfiguration();
-
 			public Builder EnableSavedGames()
 			{
-				configuration.SavedGamesEnabled = true;
 				return this;
 			}
 
 			public Builder RequestEmail()
 			{
-				configuration.EmailRequested = true;
 				return this;
 			}
 
 			public Builder RequestServerAuthCode(bool forceRefresh)
 			{
-				configuration.ServerAuthCodeRequested = true;
 				return this;
 			}
 
 			public Builder RequestIdToken()
 			{
-				configuration.IdTokenRequested = true;
 				return this;
 			}
 
 			public PlayGamesClientConfiguration Build()
 			{
-				return configuration;
+				return new PlayGamesClientConfiguration();
 			}
 		}
 	}
@@ -310,15 +286,12 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
 	public enum SelectUIStatus
 	{
-		SavedGameSelected,
-		UserClosedUI
+		SavedGameSelected
 	}
 
 	public enum ConflictResolutionStrategy
 	{
-		UseLongestPlaytime,
-		UseOriginal,
-		UseUnmerged
+		UseLongestPlaytime
 	}
 
 	public interface ISavedGameMetadata
@@ -326,7 +299,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 		bool IsOpen { get; }
 		string Filename { get; }
 		string Description { get; }
-		DateTime LastModifiedTimestamp { get; }
 	}
 
 	/// <summary>The game commits with an empty update: it changes no metadata.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the engine's WWW download (UnityEngine.WWW), used only for the game maker's
 // promo-code server (CheatManager). That server is the maker's and is not rebuilt here: the
-// stand-in calls no address and always refuses at once, with no text and the error "refused",
-// so every promo code is reported as not accepted.
+// stand-in calls no address and always refuses at once, with no text, so every promo code is
+// reported as not accepted.
 using System;
 using System.Collections;
 
@@ -18,11 +18,7 @@ namespace UnityEngine
 			Debug.Log("Promo server: request to " + url + " refused (stand-in, no address called)");
 		}
 
-		public bool isDone { get { return true; } }
-
 		public string text { get { return string.Empty; } }
-
-		public string error { get { return "refused"; } }
 
 		public void Dispose() { }
 

@@ -20,35 +20,27 @@ namespace UnityEngine.Purchasing
 
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable,
-		NoProductsAvailable,
-		AppNotKnown
+		NoProductsAvailable
 	}
 
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable,
 		ProductUnavailable,
-		UserCancelled,
-		PaymentDeclined,
-		Unknown
+		PaymentDeclined
 	}
 
 	public enum PurchaseProcessingResult
 	{
-		Complete,
-		Pending
+		Complete
 	}
 
 	public class ProductDefinition
 	{
 		public string id { get; private set; }
-		public ProductType type { get; private set; }
 
-		internal ProductDefinition(string id, ProductType type)
+		internal ProductDefinition(string id)
 		{
 			this.id = id;
-			this.type = type;
 		}
 	}
 
@@ -56,9 +48,6 @@ namespace UnityEngine.Purchasing
 	{
 		public string isoCurrencyCode { get; internal set; }
 		public decimal localizedPrice { get; internal set; }
-		public string localizedPriceString { get; internal set; }
-		public string localizedTitle { get; internal set; }
-		public string localizedDescription { get; internal set; }
 	}
 
 	public class Product
@@ -66,18 +55,13 @@ namespace UnityEngine.Purchasing
 		public ProductDefinition definition { get; private set; }
 		public ProductMetadata metadata { get; private set; }
 		public bool availableToPurchase { get; internal set; }
-		public bool hasReceipt { get; internal set; }
-		public string receipt { get; internal set; }
 
-		internal Product(string id, ProductType type, bool available)
+		internal Product(string id, bool available)
 		{
-			definition = new ProductDefinition(id, type);
+			definition = new ProductDefinition(id);
 			metadata = new ProductMetadata {
 				isoCurrencyCode = "XXX",
-				localizedPrice = 0m,
-				localizedPriceString = "XXX 0",
-				localizedTitle = id,
-				localizedDescription = string.Empty
+				localizedPrice = 0m
 			};
 			availableToPurchase = available;
 		}
@@ -86,8 +70,6 @@ namespace UnityEngine.Purchasing
 	public class ProductCollection
 	{
 		private readonly List<Product> list = new List<Product>();
-
-		public Product[] all { get { return list.ToArray(); } }
 
 		internal void Add(Product product)
 		{
@@ -121,7 +103,6 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product product);
-		void InitiatePurchase(string productId);
 	}
 
 	public interface IStoreListener
@@ -157,7 +138,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new Product(id, type, true));
+			products.Add(new Product(id, true));
 			return this;
 		}
 	}
@@ -219,12 +200,6 @@ namespace UnityEngine.Purchasing
 
 		public ProductCollection products { get { return collection; } }
 
-		public void InitiatePurchase(string productId)
-		{
-			Product product = collection.WithID(productId);
-			InitiatePurchase(product ?? new Product(productId, ProductType.Consumable, false));
-		}
-
 		public void InitiatePurchase(Product product)
 		{
 			if (product == null || !product.availableToPurchase)
@@ -243,8 +218,6 @@ namespace UnityEngine.Purchasing
 				if (approved)
 				{
 					Debug.Log("Billing: purchase of " + product.definition.id + " approved by a test");
-					product.hasReceipt = true;
-					product.receipt = "stand-in receipt";
 					listener.ProcessPurchase(new PurchaseEventArgs(product));
 				}
 				else
