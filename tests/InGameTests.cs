@@ -30,7 +30,7 @@ namespace Tests
 		/// <summary>A player who answered the start-up prompts and logged in today, with these levels open.</summary>
 		static GameData NewSave(params int[] open)
 		{
-			GameData save = new GameData { privacePolicyShowed = true, cloudSaveAsked = true, lastLoginDate = DateTime.Now, language = SystemLanguage.English };
+			GameData save = MainMenuTests.Existing();
 			foreach (int level in open)
 			{
 				save.fases[level].locked = false;
