@@ -23,6 +23,7 @@ public class LivesControl : MonoBehaviour
         {			
             DontDestroyOnLoad(this.gameObject);
             instance = this;
+            StartCoroutine(Save(5f));
         }
         else if (instance != this)
         {

@@ -45,19 +45,16 @@ namespace Tests
 				click RelockControl.RelockScreen
 				wait 1.3
 				show
-				click UIFunctions.LoadScene MainMenu
-				wait 1.5
-				click UIFunctions.LoadScene MapMenu
-				wait 1.5
-				show
+				wait 5
 				");
 			Assert.Contains("map: \n", run.Shown(0));
 			Assert.Contains("Top/ChargeRemaining: 2,500 W", run.Shown(0));
 			Assert.Contains("Top/PowerPoints: 1,234 PP", run.Shown(0));
 			const string levels = "map: 1 done 3PP, 2 done 1PP, 3 open, 4 locked, 5 locked, 6 locked\n";
 			Assert.Contains(levels, run.Shown(1));
-			// The scroll position is kept: the map opens again where it was left.
-			Assert.Contains(levels, run.Shown(2));
+			// The scroll position is saved while on the map: the next start opens where it was left.
+			run.Play(ToMap + "show\n");
+			Assert.Contains(levels, run.Shown(0));
 			Assert.InRange(run.Save.mapMenuPosition, 19000f, 20640f);
 		}
 
