@@ -346,10 +346,11 @@ public class UIFunctions : UnityEngine.MonoBehaviour
 
 	/// <summary>
 	/// Only "MapMenu" and "InGame" are acted on; any other toLoad value loads nothing, yet a life
-	/// is still drained. Only a level loaded again holds the next life.
+	/// is still drained. The life is drained first, so a level loaded again holds the next one.
 	/// </summary>
 	public void LoadFase()
 	{
+		LivesControl.DrainLife(true);
 		if (toLoad == "MapMenu")
 		{
 			SceneControl.LoadWrapper("MapMenu");
@@ -362,9 +363,6 @@ public class UIFunctions : UnityEngine.MonoBehaviour
 			}
 			FaseControl.LoadFase(FaseControl.curFase);
 		}
-		// The life is drained after the scene load is requested, in the same frame.
-		LivesControl.DrainLife(true);
-		if (toLoad == "InGame") { LivesControl.MarkLiveAsDirty(); }
 	}
 
 	/// <summary>

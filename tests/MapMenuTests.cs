@@ -144,6 +144,31 @@ namespace Tests
 			Assert.DoesNotContain(run.Save.lives, life => life.dirty);
 		}
 
+		// Lives: a retry on the last life
+		[Fact]
+		public void ARetryOnTheLastLifeKeepsTheLevelAndOpensRestoreLives()
+		{
+			GameData save = MainMenuTests.Existing();
+			for (int i = 1; i < 5; i++) Empty(save.lives[i], 1);
+			Run run = OnMap(save, @"click MapButtons@Fase1.LoadFase
+				wait 1.6
+				swipe 2 3 -20 0
+				wait 0.5
+				click InGameUIManager.OpenPausePanelWrapper
+				wait 1
+				click UIFunctions.LoadFaseAgain
+				wait 1
+				click UIFunctions.LoadFase
+				wait 2.5
+				show
+				");
+			string level = run.Shown(0);
+			Assert.Contains("scene: InGame", level);
+			Assert.Contains("level 1: watts 10, steps 1, left 9", level);
+			Assert.Contains("InGameCanvas/RestoreLivesPanel/Title: Not enough lifes", level);
+			Assert.All(run.Save.lives, life => Assert.False(life.active || life.dirty));
+		}
+
 		// Lives: a life held when the game stopped in a level
 		[Fact]
 		public void ALifeStillHeldIsSpentOnEnteringTheMap()
