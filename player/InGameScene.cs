@@ -206,14 +206,14 @@ public static partial class InGameScene
         store.blackImage = Obj("BlackImage", t).AddComponent<Animator>();
         store.closeButton = Btn("CloseButton", t, null, 0);
         store.closeButton.enabled = false;
-        store.premiumButton = Btn("PremiumButton", t, null, 4).gameObject;
+        store.premiumButton = Btn("PremiumButton", t, null, 8).gameObject;
         store.premiumBought = Obj("PremiumBought", t, false);
         Caption("PremiumBoughtText", store.premiumBought.transform, 7);
-        store.subscriptionButton = Btn("SubscriptionButton", t, null, 8).gameObject;
+        store.subscriptionButton = Btn("SubscriptionButton", t, null, 11).gameObject;
         store.subscriptionBought = Obj("SubscriptionBought", t, false);
         store.subscriptionBought.AddComponent<Text>();
-        Btn("Buy50PPButton", t, null, 11);
-        Btn("Buy150PPButton", t, null, 14);
+        Btn("Buy50PPButton", t, null, 14);
+        Btn("Buy150PPButton", t, null, 16);
         return store;
     }
 
