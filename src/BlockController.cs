@@ -526,6 +526,7 @@ public class BlockController : MonoBehaviour
 				movementDirection = Directions.NONE;
 				busyPosition = Vector2.one * -1f;
 				falling = true;
+				MapManager.instance.map.energyBlocks.Remove(this);
 			}
 			if (code == Codes.TRAP_FLOOR)
 			{

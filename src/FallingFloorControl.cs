@@ -68,7 +68,7 @@ public class FallingFloorControl : MonoBehaviour
 		acumCode += Time.deltaTime;
 		acumFall += Time.deltaTime;
 		acumShrink += Time.deltaTime;
-		// With speed 12 the tile turns VOID and starts dropping after 0.5 s, and shrinks once
+		// With speed 12 the tile turns VOID and starts dropping after 0.5 s, and starts shrinking
 		// after 1 s.
 		if (acumCode > speed / 24f && !activeCode)
 		{
@@ -90,11 +90,11 @@ public class FallingFloorControl : MonoBehaviour
 		}
 		if (acumShrink > speed / 12f && !activeShrink)
 		{
-			activeShrink = true;
-			// Shrinks 5% each time; below 0.1 scale the element is removed and destroyed.
+			// Shrinks 5% each frame; below 0.1 scale the element is removed and destroyed.
 			base.transform.localScale = Vector3.one * base.transform.localScale.x * 0.95f;
 			if (base.transform.localScale.x < 0.1f)
 			{
+				activeShrink = true;
 				MapFunctions.RemoveAndDestroyElement(this, base.transform.parent.gameObject);
 			}
 		}

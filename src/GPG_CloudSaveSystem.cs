@@ -229,12 +229,9 @@ public class GPG_CloudSaveSystem : MonoBehaviour
             // it.
             savedGameClient.ShowSelectSavedGameUI(user.userName + "'s saves", maxDisplayed, showCreateSaveUI, showDeleteSaveButton,
                                        delegate (SelectUIStatus status, ISavedGameMetadata saveGame) {
-                                           // Any result other than a selection reopens the dialog,
-                                           // so it only closes when a save is picked.
+                                           // A cancel or an error closes the dialog with no save picked.
                                            if (status != SelectUIStatus.SavedGameSelected)
                                            {
-                                               // handle cancel or error
-                                               ShowSaveSystemUI(user, callback);
                                                return;
                                            }
 

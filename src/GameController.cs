@@ -238,6 +238,7 @@ public class GameController : MonoBehaviour {
 
 		//If a player or gear has been selected for game control movement, mark it
 		if(activePlayer != null || activeGear != null) foundObject = true;
+		else touchActive = false;
 	}
 
 	//Function to get where the touch has been made

@@ -101,6 +101,9 @@ public class GeneralManager : MonoBehaviour {
 	}
 
 	public static IEnumerator UpdateMapButtons (float t) {
+		// Stops, as UpdateMapMenuPosition does, once the map menu is left.
+		if(!mapMenuPositionRect) yield break;
+
 		//Update buttons visibility
 		for (int i = mapMenuButtons.Count - 1; i >= 0; i--)
 		{

@@ -220,7 +220,8 @@ public class PlayerController : BasicElement
                     if (fas.position != position)
                     {
                         MusicManager.instance.PlaySwipe();
-                        movementDirection = tryDirection;
+                        // A later laser keeps the way an earlier one let through.
+                        movementDirection = tryDirection != Directions.NONE ? tryDirection : movementDirection;
                         tryDirection = Directions.NONE;
                         // Any accepted move resets the idle blink timer.
                         blink = false;
@@ -229,7 +230,7 @@ public class PlayerController : BasicElement
                     else if (!fas.on)
                     {
                         MusicManager.instance.PlaySwipe();
-                        movementDirection = tryDirection;
+                        movementDirection = tryDirection != Directions.NONE ? tryDirection : movementDirection;
                         tryDirection = Directions.NONE;
                         blink = false;
                         blinkTimeLeft = 25;
@@ -918,10 +919,9 @@ public class PlayerController : BasicElement
     }
     void FixFacingLocation()
     {
-        // eulerAngles.y lies in [0,360) and is truncated. Only 0, 90, 180 and 270 update
-        // facingDirection, e.g. 180 gives UP. Any other value, such as 89.99 becoming 89, leaves
-        // it unchanged.
-        int rotation = (int)transform.localRotation.eulerAngles.y;
+        // eulerAngles.y lies in [0,360) and is rounded, so 89.99 counts as 90 and 359.99 as 0.
+        // Only 0, 90, 180 and 270 update facingDirection, e.g. 180 gives UP.
+        int rotation = Mathf.RoundToInt(transform.localRotation.eulerAngles.y) % 360;
         if (rotation == 180)
         {
             facingDirection = Directions.UP;

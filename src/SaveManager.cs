@@ -20,7 +20,7 @@ public class SaveManager : MonoBehaviour
             DontDestroyOnLoad(gameObject);
             instance = this;
         }
-        else if (instance != this) { Destroy(gameObject); }
+        else if (instance != this) { Destroy(gameObject); return; }
 
         Load();
     }
@@ -63,7 +63,12 @@ public class SaveManager : MonoBehaviour
             }
             catch
             {
-                file.Close();
+                // An unreadable save starts the game as a first start would.
+                if (file != null) { file.Close(); }
+                save = new GameData();
+                save.language = Application.systemLanguage;
+                GeneralManager.loadedSave = true;
+                loaded = true;
             }
         }
         else

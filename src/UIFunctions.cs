@@ -285,12 +285,7 @@ public class UIFunctions : UnityEngine.MonoBehaviour
 			if (SaveManager.save.unlockedLives || SaveManager.save.tempUnlockedLives)
 			{
 				toLoad = "InGame";
-				// Only a level left without losing counts as a loss here. A level the player
-				// already lost is assumed to have been counted elsewhere.
-				if (!MapManager.instance.loose)
-				{
-					SaveManager.save.consecutiveLoses++;
-				}
+				// LoadFase counts a level left without losing as a loss.
 				LoadFase();
 			}
 			else

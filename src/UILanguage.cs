@@ -702,7 +702,7 @@ public class UILanguage : MonoBehaviour
         }
         if (SaveManager.save.language == SystemLanguage.Spanish)
         {
-            text.text = "Colectar 10.0000 vatios";
+            text.text = "Colectar 10.000 vatios";
         }
         if (SaveManager.save.language == SystemLanguage.French)
         {
@@ -2437,8 +2437,8 @@ public class UILanguage : MonoBehaviour
     /// <summary>
     /// Returns a composite format string, not finished text. The caller passes it to string.Format
     /// with a number. With the English pattern, 1234567 gives "1,234,567 PP", and 0 still shows "0
-    /// PP" because of the final 0 placeholder. How the separators come out depends on the culture
-    /// given to string.Format.
+    /// PP" because of the final 0 placeholder. Every language groups with the ',' placeholder; the
+    /// separator shown is the group separator of the culture given to string.Format.
     /// </summary>
     public static string ID127()
     {
@@ -2448,15 +2448,15 @@ public class UILanguage : MonoBehaviour
         }
         if (SaveManager.save.language == SystemLanguage.Portuguese)
         {
-            return "{0:###.##0} PP";
+            return "{0:###,##0} PP";
         }
         if (SaveManager.save.language == SystemLanguage.Spanish)
         {
-            return "{0:###.##0} PP";
+            return "{0:###,##0} PP";
         }
         if (SaveManager.save.language == SystemLanguage.French)
         {
-            return "{0:### ##0} PP";
+            return "{0:###,##0} PP";
         }
         return "{0:###,##0} PP";
     }
@@ -2471,15 +2471,15 @@ public class UILanguage : MonoBehaviour
         }
         if (SaveManager.save.language == SystemLanguage.Portuguese)
         {
-            return "{0:###.##0} W";
+            return "{0:###,##0} W";
         }
         if (SaveManager.save.language == SystemLanguage.Spanish)
         {
-            return "{0:###.##0} W";
+            return "{0:###,##0} W";
         }
         if (SaveManager.save.language == SystemLanguage.French)
         {
-            return "{0:### ##0} W";
+            return "{0:###,##0} W";
         }
         return "{0:###,##0} W";
     }
@@ -2545,8 +2545,8 @@ public class UILanguage : MonoBehaviour
         return "check failed";
     }
     /// <summary>
-    /// The leading space lets callers append this straight after another word. The fallback says "
-    /// successful", while English says " successfully".
+    /// The leading space lets callers append this straight after another word. The fallback is the
+    /// English text.
     /// </summary>
     public static string ID132()
     {
@@ -2566,7 +2566,7 @@ public class UILanguage : MonoBehaviour
         {
             return " avec succès";
         }
-        return " successful";
+        return " successfully";
     }
     public static string ID133()
     {
@@ -2978,7 +2978,7 @@ public class UILanguage : MonoBehaviour
         }
         if (SaveManager.save.language == SystemLanguage.Spanish)
         {
-            text.text = "Colectar 25.0000 vatios";
+            text.text = "Colectar 25.000 vatios";
         }
         if (SaveManager.save.language == SystemLanguage.French)
         {

@@ -123,6 +123,17 @@ namespace Tests
 			Assert.Contains("terminal 1 blue at (3,0), front (3,1), piece must face DOWN: waiting", shown);
 		}
 
+		// J22: a tap on nothing ends there; the next press starts anew. A block bought afterwards
+		// stays on its cell until it is dragged.
+		[Fact]
+		public void ATapOnNothingEndsTheTouch()
+		{
+			GameData save = NewSave(4);
+			save.powerPoints = 10;
+			Run run = Play(save, 4, "tap 4 1\nwait 0.3\nclick UIFunctions.InsertEnergyBlock\nclick UIFunctions.BuyMode true\nwait 0.3\nshow\n");
+			Assert.Contains("energy block 0 at (1,1), moving NONE", run.Shown(0));
+		}
+
 		// J23: every piece in its terminal wins: points by watts left, record, unlocks, totals,
 		// the win animation and the pause panel with the results.
 		[Fact]
@@ -179,6 +190,17 @@ namespace Tests
 			Assert.Contains("map 0 (type 1, 6x5), current, hidden", again);
 			Assert.Contains("ForegroundCanvas/Caption3: Tap to close", again);
 			Assert.Contains("fails 5, consecutive loses 0", again);
+		}
+
+		// J24/J27: a retry with unlimited lives counts one loss, not two.
+		[Fact]
+		public void ARetryWithUnlimitedLivesCountsOneLoss()
+		{
+			GameData save = NewSave();
+			save.unlockedLives = true;
+			Run run = Play(save, 1, "swipe 2 3 -20 0\nwait 0.5\nclick UIFunctions.LoadFaseAgain\nwait 2.5\nshow\n");
+			Assert.Contains("level 1: watts 10, steps 0, left 10, won no, lost no", run.Shown(0));
+			Assert.Contains("consecutive loses 1", run.Shown(0));
 		}
 
 		// J25: an energy block is pushed until it stops, and then blocks the piece; a trap floor

@@ -44,6 +44,17 @@ namespace Tests
 			Assert.DoesNotContain("PrivacyPolicy", run.Shown(1));
 		}
 
+		// J1: a save that cannot be read starts the game as a first start.
+		[Fact]
+		public void AnUnreadableSaveStartsAsAFirstStart()
+		{
+			Run run = new Run();
+			System.IO.File.WriteAllText(System.IO.Path.Combine(run.dataPath, "acumulators.dat"), "not a save");
+			run.Play("wait 0.75\nshow\n");
+			Assert.Contains("TapToSkip/Text: Tap to skip", run.Shown(0));
+			Assert.Contains("lives: 1 full, 2 full, 3 full, 4 full, 5 full", run.Shown(0));
+		}
+
 		// J1: old saves
 		[Fact]
 		public void AnOldSaveIsMovedToTheNewLevelOrderAndGets47Masks()

@@ -19,7 +19,7 @@ namespace UnityEngine.Advertisements
 
 	public static class Advertisement
 	{
-		public static bool IsReady()
+		public static bool IsReady(string placementId = null)
 		{
 			return true;
 		}

@@ -193,7 +193,7 @@ namespace GooglePlayGames
 
 			/// <summary>
 			/// Selects the one slot there is: the last written, or a new unnamed one if none. It always
-			/// answers SavedGameSelected, at once: the game reopens the picker on any other answer.
+			/// answers SavedGameSelected, at once.
 			/// </summary>
 			public void ShowSelectSavedGameUI(string uiTitle, uint maxDisplayedSavedGames, bool showCreateSaveUI,
 				bool showDeleteSaveUI, Action<SelectUIStatus, ISavedGameMetadata> callback)

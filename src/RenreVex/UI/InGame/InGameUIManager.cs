@@ -204,6 +204,7 @@ namespace RenreVex.UI.InGame {
         public IEnumerator CloseStore() {
             top.blackImage2.SetTrigger("PartialFadeOut");
             store.SetPanelOut();
+            store.closeButton.enabled = false;
             yield return null;
             // Deactivation waits until layer 0 leaves PanelOut, so the Out animation is not cut
             // off.
@@ -223,7 +224,7 @@ namespace RenreVex.UI.InGame {
         public IEnumerator OpenStoreOnTopOfPause() {
             top.Disable();
             pause.blackImage.SetTrigger("PartialFadeIn");
-            pause.raycaster.enabled = true;
+            pause.raycaster.enabled = false;
             if (SaveManager.save.unlockedLives) {
                 store.premiumButton.SetActive(false);
                 store.premiumBought.SetActive(true);
@@ -250,6 +251,7 @@ namespace RenreVex.UI.InGame {
             pause.blackImage.SetTrigger("PartialFadeOut");
             pause.raycaster.enabled = true;
             store.SetPanelOut();
+            store.closeButton.enabled = false;
             yield return null;
             do {
                 yield return null;
@@ -515,6 +517,7 @@ namespace RenreVex.UI.InGame {
             // Taps on the bottom buttons are blocked for the whole Out animation.
             pauseBottom.raycaster.enabled = false;
             pause.SetPanelOut();
+            pause.closeButton.enabled = false;
             pauseBottom.SetPanelOut();
             yield return null;
             // Only the pause Animator is polled. pauseBottom is deactivated at the same moment,

@@ -104,7 +104,7 @@ public class AdsControl : MonoBehaviour
         } while(!adsOnline && !cancelAds);
 
         //Checks if is ready to show ad fase
-        if(Advertisement.IsReady() && !cancelAds)
+        if(Advertisement.IsReady("rewardedVideo") && !cancelAds)
         {
             // The result arrives later in HandleAdsResult; this coroutine does not wait for it.
             Advertisement.Show("rewardedVideo", new ShowOptions() {resultCallback = HandleAdsResult});

@@ -120,6 +120,7 @@ namespace RenreVex.UI.MapMenu {
         public IEnumerator CloseStore() {
             background.PartialFadeOut();
             store.SetPanelOut();
+            store.closeButton.enabled = false;
 
             yield return null;
             do {
@@ -751,8 +752,8 @@ namespace RenreVex.UI.MapMenu {
             StartCoroutine(CloseCloudSave(asked));
         }
         /// <summary>
-        /// The asked argument is not used in this method. cloudSaveAsked is set after Save runs, so
-        /// that flag reaches disk only on the next save.
+        /// The asked argument is not used in this method. cloudSaveAsked is set before Save runs, so
+        /// the flag reaches disk at once.
         /// </summary>
         public IEnumerator CloseCloudSave(bool asked=true) {
             // Clicks are blocked at once so the panel cannot be used while it slides out.
@@ -765,11 +766,10 @@ namespace RenreVex.UI.MapMenu {
                 yield return null;
             } while(cloudSave.panelAnimator.GetCurrentAnimatorStateInfo(0).IsName("PanelOut"));
             cloudSave.Disable();
+            SaveManager.save.cloudSaveAsked = true;
             SaveManager.Save();
 
             yield return null;
-
-            SaveManager.save.cloudSaveAsked = true;
         }
 
         public void OpenPlayServicesWrapper() {
