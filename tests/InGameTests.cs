@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Jobs J20-J30 (the InGame scene) through the player, and the board rules they rest on.
+	/// The InGame scene through the player, and the board rules they rest on.
 	/// Level maps: player/InGameLevels.cs.
 	/// </summary>
 	public class InGameTests
@@ -61,7 +61,7 @@ namespace Tests
 
 		// ---------------------------------------------------------------- the jobs
 
-		// J20: the board is mounted from the level image; the status panel shows record and level;
+		// The board is mounted from the level image; the status panel shows record and level;
 		// the level's foreground holds the game until it is tapped away.
 		[Fact]
 		public void LevelIsMountedBehindItsForegroundUntilTapped()
@@ -96,7 +96,7 @@ namespace Tests
 			Assert.Contains("battery 0 blue at (3,5) facing DOWN", started);
 		}
 
-		// J21: a key slides every piece until it stops, lights the floors it crosses, one watt a cell.
+		// A key slides every piece until it stops, lights the floors it crosses, one watt a cell.
 		[Fact]
 		public void KeySlidesEveryPieceLightsFloorsAndCostsAWattACell()
 		{
@@ -109,8 +109,8 @@ namespace Tests
 			Assert.Contains("InGameCanvas/Top/WattsCounter: 21 W", shown);
 		}
 
-		// J22: a swipe on a piece moves that piece only. It stops in front of the terminal of the
-		// other colour, which lights red (J23: wrong colour).
+		// A swipe on a piece moves that piece only. It stops in front of the terminal of the
+		// other colour, which lights red (wrong colour).
 		[Fact]
 		public void SwipeMovesOnlyThatPiece()
 		{
@@ -123,7 +123,7 @@ namespace Tests
 			Assert.Contains("terminal 1 blue at (3,0), front (3,1), piece must face DOWN: waiting", shown);
 		}
 
-		// J22: a tap on nothing ends there; the next press starts anew. A block bought afterwards
+		// A tap on nothing ends there; the next press starts anew. A block bought afterwards
 		// stays on its cell until it is dragged.
 		[Fact]
 		public void ATapOnNothingEndsTheTouch()
@@ -134,7 +134,7 @@ namespace Tests
 			Assert.Contains("energy block 0 at (1,1), moving NONE", run.Shown(0));
 		}
 
-		// J23: every piece in its terminal wins: points by watts left, record, unlocks, totals,
+		// Every piece in its terminal wins: points by watts left, record, unlocks, totals,
 		// the win animation and the pause panel with the results.
 		[Fact]
 		public void WinScoresSavesUnlocksAndShowsTheResults()
@@ -168,7 +168,7 @@ namespace Tests
 			Assert.True(after.fases[4].locked);
 		}
 
-		// J24: falling off the board loses; fails and losses in a row are counted; the third loss in
+		// Falling off the board loses; fails and losses in a row are counted; the third loss in
 		// a row opens the energy-block tutorial on the next start of a level.
 		[Fact]
 		public void FallingOffLosesAndTheThirdLossInARowOpensTheTutorial()
@@ -192,7 +192,7 @@ namespace Tests
 			Assert.Contains("fails 5, consecutive loses 0", again);
 		}
 
-		// J24/J27: a retry with unlimited lives counts one loss, not two.
+		// A retry with unlimited lives counts one loss, not two.
 		[Fact]
 		public void ARetryWithUnlimitedLivesCountsOneLoss()
 		{
@@ -203,7 +203,7 @@ namespace Tests
 			Assert.Contains("consecutive loses 1", run.Shown(0));
 		}
 
-		// J25: an energy block is pushed until it stops, and then blocks the piece; a trap floor
+		// An energy block is pushed until it stops, and then blocks the piece; a trap floor
 		// drops once the piece has left it.
 		[Fact]
 		public void EnergyBlockIsPushedAndTheTrapFloorDropsBehindThePiece()
@@ -230,7 +230,7 @@ namespace Tests
 			Assert.Equal(". . . . . .", CodesRow(down, 2));
 		}
 
-		// J26: the energy-block panel, buying a block for 10 PP, buy mode and a drag to place it;
+		// The energy-block panel, buying a block for 10 PP, buy mode and a drag to place it;
 		// with too few PP the warning shows and nothing is bought.
 		[Fact]
 		public void EnergyBlockIsBoughtAndPlacedAndRefusedWhenPPAreShort()
@@ -281,7 +281,7 @@ namespace Tests
 			Assert.Equal(2, run.Save.powerPoints);
 		}
 
-		// J27: the pause panel: open/close, the in-game settings, the store over it, leaving with the
+		// The pause panel: open/close, the in-game settings, the store over it, leaving with the
 		// confirm panel (a life is at stake after a swipe), retry, and next after a win.
 		[Fact]
 		public void PausePanelSettingsStoreConfirmRetryAndNext()
@@ -364,7 +364,7 @@ namespace Tests
 			Assert.Equal(8, after.fases[1].score);
 		}
 
-		// J28: the mask switch hides or shows the masks on the pieces, and is saved.
+		// The mask switch hides or shows the masks on the pieces, and is saved.
 		[Fact]
 		public void MaskSwitchShowsAndHidesTheMasksOnThePieces()
 		{
@@ -382,7 +382,7 @@ namespace Tests
 			Assert.True(run.Save.maskBlocked);
 		}
 
-		// J29: menu music on the map, game music in a level, at the saved volume; sound effects
+		// Menu music on the map, game music in a level, at the saved volume; sound effects
 		// only while they are on.
 		[Fact]
 		public void MusicFollowsTheSceneAndSoundEffectsPlayOnlyWhenOn()
@@ -418,7 +418,7 @@ namespace Tests
 			Assert.Matches(@"sound: music game music \(on yes, volume 0.1\), sound effects on \(volume 0.5\), played: .*\bswipe\b", on);
 		}
 
-		// J30: lit floors keep changing colour; the win lights every floor.
+		// Lit floors keep changing colour; the win lights every floor.
 		[Fact]
 		public void LitFloorsCycleAndTheWinLightsEveryFloor()
 		{

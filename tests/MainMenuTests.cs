@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs J1-J6 and J18 of the main menu, and the loading of old saves.</summary>
+	/// <summary>The main menu, and the loading of old saves.</summary>
 	public class MainMenuTests
 	{
 		/// <summary>The save of a player who has answered the privacy notice and the cloud prompt, and logged in today.</summary>
@@ -12,7 +12,6 @@ namespace Tests
 			return new GameData { privacePolicyShowed = true, cloudSaveAsked = true, language = SystemLanguage.English, powerPoints = powerPoints };
 		}
 
-		// J1
 		[Fact]
 		public void FirstStartSavesANewGamePlaysTheLongIntroAndKeepsThePrivacyAnswer()
 		{
@@ -44,7 +43,7 @@ namespace Tests
 			Assert.DoesNotContain("PrivacyPolicy", run.Shown(1));
 		}
 
-		// J1: a save that cannot be read starts the game as a first start.
+		// A save that cannot be read starts the game as a first start.
 		[Fact]
 		public void AnUnreadableSaveStartsAsAFirstStart()
 		{
@@ -55,7 +54,7 @@ namespace Tests
 			Assert.Contains("lives: 1 full, 2 full, 3 full, 4 full, 5 full", run.Shown(0));
 		}
 
-		// J1: old saves
+		// Old saves
 		[Fact]
 		public void AnOldSaveIsMovedToTheNewLevelOrderAndGets47Masks()
 		{
@@ -96,7 +95,6 @@ namespace Tests
 			Assert.Equal(-1, save.fases[2].score);
 		}
 
-		// J2
 		[Fact]
 		public void SettingsChangeTheirLabelsAndAreSaved()
 		{
@@ -134,7 +132,6 @@ namespace Tests
 			Assert.Equal(SystemLanguage.French, save.language);
 		}
 
-		// J3
 		[Fact]
 		public void MenuTransitionsIgnoreASecondPressWhileRunning()
 		{
@@ -160,7 +157,6 @@ namespace Tests
 			Assert.DoesNotContain("CreditsMenu (", run.output);
 		}
 
-		// J4
 		[Fact]
 		public void APromoCodeTheServerRefusesIsReportedAsNotAccepted()
 		{
@@ -177,7 +173,6 @@ namespace Tests
 			Assert.Empty(run.Save.usedCodes);
 		}
 
-		// J5
 		[Fact]
 		public void SkipIntroFadesOutAndReloadsTheMenuWithTheShortIntro()
 		{
@@ -194,7 +189,6 @@ namespace Tests
 			Assert.Contains("PrivacyPolicy/Text:", run.Shown(1));
 		}
 
-		// J6
 		[Fact]
 		public void PlayOpensTheMapBehindTheLoadingScreen()
 		{
@@ -215,7 +209,6 @@ namespace Tests
 			Assert.Contains("map: 1 open, 2 locked", map);
 		}
 
-		// J18
 		[Fact]
 		public void RateOpensTheStorePage()
 		{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Jobs J7-J17 and J19 of the level map, and the rules of lives, daily login, ads, achievements and masks.</summary>
+	/// <summary>The level map, and the rules of lives, daily login, ads, achievements and masks.</summary>
 	public class MapMenuTests
 	{
 		/// <summary>Play, and wait until the loading screen has left the map.</summary>
@@ -31,7 +31,6 @@ namespace Tests
 			fase.points = points;
 		}
 
-		// J7
 		[Fact]
 		public void MapShowsLevelsAndTotalsNearTheViewAndRelockScrollsToTheNewestLevel()
 		{
@@ -58,7 +57,7 @@ namespace Tests
 			Assert.InRange(run.Save.mapMenuPosition, 19000f, 20640f);
 		}
 
-		// J8, lives: a life is held when a level starts
+		// Lives: a life is held when a level starts
 		[Fact]
 		public void StartingAnOpenLevelHoldsALifeAndLoadsIt()
 		{
@@ -80,7 +79,6 @@ namespace Tests
 			Assert.True(held.dirty);
 		}
 
-		// J9
 		[Fact]
 		public void WithNoLifeALevelOpensRestoreLivesWhichRefillsAllFor20PP()
 		{
@@ -182,7 +180,6 @@ namespace Tests
 			Assert.Contains("lives: 1 full, 2 full, 3 full, 4 full, 5 empty (30.0 min)", run.Shown(0));
 		}
 
-		// J10
 		[Fact]
 		public void DailyLoginBonusOpensAfterMoreThanADayAndGivesOnePP()
 		{
@@ -216,7 +213,7 @@ namespace Tests
 			Assert.Equal(save.lastLoginDate, run.Save.lastLoginDate);
 		}
 
-		// J11, achievements: a claim is given once
+		// Achievements: a claim is given once
 		[Fact]
 		public void AnAchievementIsClaimedOnceForItsPP()
 		{
@@ -265,7 +262,6 @@ namespace Tests
 			Assert.Equal(new[] { 2, 3, 4, 10, 13, 22, 27, 29 }, claimable);
 		}
 
-		// J12
 		[Fact]
 		public void MaskStoreBuysAMaskAndSetsItOnAnotherColourAndPiecesWearIt()
 		{
@@ -326,7 +322,6 @@ namespace Tests
 			Assert.Equal(0, after.selectedMask[0]);
 		}
 
-		// J13
 		[Fact]
 		public void ADeclinedPurchaseShowsTheErrorAndGrantsNothing()
 		{
@@ -350,7 +345,6 @@ namespace Tests
 			Assert.False(after.unlockedLives);
 		}
 
-		// J14
 		[Fact]
 		public void AWatchedAdGivesTwoPPOnceAndAStoppedOneIsNotShown()
 		{
@@ -398,7 +392,6 @@ namespace Tests
 			Assert.Equal(20, run.Save.showedAds);
 		}
 
-		// J15
 		[Fact]
 		public void NoRandomAdOnTheMapBeforeLevel10AndAnOpenedOnePlays()
 		{
@@ -417,7 +410,6 @@ namespace Tests
 			Assert.DoesNotContain("RandomAdvertisement", run.Shown(2));
 		}
 
-		// J16
 		[Fact]
 		public void TheCloudPromptSignsInToPlayGames()
 		{
@@ -450,7 +442,7 @@ namespace Tests
 			Assert.True(run.Save.cloudSave);
 		}
 
-		// J16 (silent sign-in at start), J17
+		// Silent sign-in at start
 		[Fact]
 		public void CloudSaveWritesTheSaveToTheSlotAndReadsItBack()
 		{
@@ -472,7 +464,6 @@ namespace Tests
 			Assert.Contains("save: PP 30,", run.Shown(0));
 		}
 
-		// J19
 		[Fact]
 		public void EveryPanelOpensAndCloses()
 		{
