@@ -1,95 +1,133 @@
-using System;
-using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using RenreVex.UI.MapMenu;
 
-[Serializable]
-public class MapMenuMaskUI {
-    public GameObject left;
-    public Image mask;
-    public GameObject right;
-    public int selected;
-    public Button set;
-    public Button buy;
-    public Text title;
-    public GameObject selectedText;
-    public GameObject price;
-    public Text priceValue;
-}
+#if UNITY_ANDROID
+using UnityEngine.SocialPlatforms.GameCenter;
+#endif
 
-/// <summary>
-/// Hides the button when GooglePlayManager reports no authenticated user at Start. The state is not
-/// checked again later.
-/// </summary>
-public class PlayServicesCheck : MonoBehaviour {
-    public GameObject button;
+public class MapMenuMasksControl : MonoBehaviour {
+	public static MapMenuMasksControl instance;
 
-    void Start() {
-        if(GooglePlayManager.instance.authenticated) {
+	public System.Collections.Generic.List<MapMenuMaskUI> maskControl = new System.Collections.Generic.List<MapMenuMaskUI>();
 
-        } else {
-            button.SetActive(false);
-        }
-    }
-}
+	void Awake() {
+		instance = this;
+	}
 
-[RequireComponent(typeof(Image))]
-public class MapMenuImageLoading : MonoBehaviour {
-    public bool isLoading;
-    bool isLoaded;
-    Image image;
-    double position;
-    public string path;
+	public void ChangeMaskRight(int index) {
+		if(maskControl[index].selected < (MaskManager.instance.masks.Count - 1)) {
+			maskControl[index].selected++;
+		}
 
-    /// <summary>
-    /// This constant is not read. The load range of 5000 is written out in ControlledUpdate.
-    /// </summary>
-    const int delta = 5000;
+		UpdateMaskUI(index);
+	}
 
-    void Awake() {
-        image = GetComponent<Image>();
-        // Stores the image's y position shifted down by 1024, to compare with the scroll position.
-        position = GetComponent<RectTransform>().localPosition.y - 1024;
-    }
+	public void ChangeMaskLeft(int index) {
+		if(maskControl[index].selected >= 1) {
+			maskControl[index].selected--;
+		}
 
-    /// <summary>
-    /// Called from outside, not by Unity's Update. Loading starts within 5000 units of the scroll
-    /// position. Visibility toggles only within 4000 units, so a freshly loaded image can stay
-    /// hidden until it is closer.
-    /// </summary>
-    public void ControlledUpdate() {
-        if(isLoaded) {
-            if(isLoading) {
-                return;
-            }
-            if(Math.Abs(position - (20604 - SaveManager.save.mapMenuPosition)) < 4000) {
-                image.enabled = true;
-            } else {
-                image.enabled = false;
-            }
-        } else {
-            isLoading = true;
-            
-            if (Math.Abs(position - (20604 - SaveManager.save.mapMenuPosition)) < 5000) {
-                // Set before the async load starts, so the load begins only once. isLoading stops
-                // visibility changes until the sprite arrives.
-                isLoaded = true;
-                StartCoroutine(LoadImage());
-            } else {
-                isLoading = false;
-            }
-        }
-    }
+		UpdateMaskUI(index);
+	}
 
-    IEnumerator LoadImage() {
-        ResourceRequest resource = Resources.LoadAsync<Sprite>(path);
-        do {
-            yield return null;
-        } while(!resource.isDone);
-        image.sprite = (Sprite)resource.asset;
-        // Opaque white after loading, so the sprite shows with no tint.
-        image.color = new Color(1, 1, 1, 1);
+	public void UpdateMaskUI(int index) {
+		if(maskControl[index].selected > 0) {
+			maskControl[index].mask.enabled = true;
+			maskControl[index].mask.overrideSprite = MaskManager.instance.masks[maskControl[index].selected].mask;
+		} else {
+			maskControl[index].mask.enabled = false;
+		}
 
-        isLoading = false;
-    }
+		if(maskControl[index].selected == 0) {
+			maskControl[index].left.SetActive(false);
+		} else {
+			maskControl[index].left.SetActive(true);
+		}
+
+		if(maskControl[index].selected == (MaskManager.instance.masks.Count - 1)) {
+			maskControl[index].right.SetActive(false);
+		} else {
+			maskControl[index].right.SetActive(true);
+		}
+
+		maskControl[index].title.text = MaskManager.instance.masks[maskControl[index].selected].name;
+
+		if(SaveManager.save.masks[maskControl[index].selected].locked) {
+			maskControl[index].price.SetActive(true);
+			maskControl[index].priceValue.text = string.Format("{0} PP", MaskManager.instance.masks[maskControl[index].selected].price);
+
+			maskControl[index].set.gameObject.SetActive(false);
+			maskControl[index].buy.gameObject.SetActive(true);
+			maskControl[index].selectedText.gameObject.SetActive(false);
+		} else {
+			maskControl[index].price.SetActive(false);
+			maskControl[index].buy.gameObject.SetActive(false);
+
+			if(SaveManager.save.selectedMask[index] == maskControl[index].selected) {
+				maskControl[index].set.gameObject.SetActive(false);
+				maskControl[index].selectedText.gameObject.SetActive(true);
+			} else {
+				maskControl[index].set.gameObject.SetActive(true);
+				maskControl[index].selectedText.gameObject.SetActive(false);
+			}
+		}
+
+		LoadMaskOnUI.instance.UpdateMasks(index);
+	}
+
+	public void BuyMask(int index) {
+		if(MaskManager.instance.masks[maskControl[index].selected].price <= SaveManager.save.powerPoints) {
+			SaveManager.save.powerPoints -= MaskManager.instance.masks[maskControl[index].selected].price;
+			SaveManager.save.masks[maskControl[index].selected].locked = false;
+			SaveManager.save.selectedMask[index] = maskControl[index].selected;
+			SaveManager.Save();
+
+			GeneralManager.UpdateChargeAndPP(-MaskManager.instance.masks[maskControl[index].selected].price);
+
+			for(int i = 0; i < SaveManager.save.selectedMask.Count; i++) {
+				instance.UpdateMaskUI(i);
+			}
+
+			int masksCount = 0;
+
+			for(int i = 0; i < SaveManager.save.masks.Count; i++) {
+				if(!SaveManager.save.masks[i].locked)
+					masksCount += 1;
+			}
+
+			if(masksCount > 1 && GooglePlayManager.instance.authenticated)
+				Social.ReportProgress("ACHIEVEMENT_ID_2_MASKS", 100, success => { });
+
+			if(masksCount > 5 && GooglePlayManager.instance.authenticated)
+				Social.ReportProgress("ACHIEVEMENT_ID_6_MASKS", 100, success => { });
+
+			if(masksCount > 10 && GooglePlayManager.instance.authenticated)
+				Social.ReportProgress("ACHIEVEMENT_ID_11_MASKS", 100, success => { });
+
+			if(masksCount > 20 && GooglePlayManager.instance.authenticated)
+				Social.ReportProgress("ACHIEVEMENT_ID_21_MASKS", 100, success => { });
+
+			if(masksCount > 40 && GooglePlayManager.instance.authenticated)
+				Social.ReportProgress("ACHIEVEMENT_ID_41_MASKS", 100, success => { });
+
+			AchievementsManager.CheckAchievements();
+
+		} else {
+			MapMenuUI.instance.CloseMaskStoreAndOpenStoreWrapper();
+		}
+
+		MusicManager.instance.PlayButton();
+	}
+
+	public void SetMask(int index) {
+		SaveManager.save.selectedMask[index] = maskControl[index].selected;
+		SaveManager.Save();
+
+		for(int i = 0; i < SaveManager.save.selectedMask.Count; i++) {
+			instance.UpdateMaskUI(i);
+		}
+
+		MusicManager.instance.PlayButton();
+	}
 }

@@ -27,7 +27,7 @@ namespace UnityEngine.SocialPlatforms.GameCenter
 {
 	/// <summary>
 	/// Nothing in the scripts calls into this namespace; one file only names it in a using
-	/// (MapMenuMasksControl.2.cs, under UNITY_ANDROID). This empty class makes the namespace exist.
+	/// (MapMenuMasksControl.cs, under UNITY_ANDROID). This empty class makes the namespace exist.
 	/// </summary>
 	public static class GameCenterPlaceholder
 	{
