@@ -30,10 +30,10 @@ public class CheatManager : MonoBehaviour
 		cancelCheats = false;
 		MainMenuUI.instance.settings.textCodeAccepted.text = UILanguage.ID130();
 		StartCoroutine(CheckCheat());
-		DateTime time = DateTime.Now.AddSeconds(20.0);
+		DateTime deadline = DateTime.Now.AddSeconds(20.0);
 		do
 		{
-			if (DateTime.Compare(DateTime.Now, time) > 0)
+			if (DateTime.Compare(DateTime.Now, deadline) > 0)
 			{
 				cancelCheats = true;
 			}
@@ -54,8 +54,7 @@ public class CheatManager : MonoBehaviour
 		using (WWW www = new WWW(url))
 		{
 			yield return www;
-			string ads = www.text;
-			using (StringReader reader = new StringReader(ads))
+			using (StringReader reader = new StringReader(www.text))
 			{
 				string line = string.Empty;
 				while (line != null)
@@ -66,18 +65,18 @@ public class CheatManager : MonoBehaviour
 						continue;
 					}
 					cheatsOnline = true;
-					bool flag = false;
+					bool alreadyUsed = false;
 					if (SaveManager.save.usedCodes.Count > 0)
 					{
 						for (int i = 0; i < SaveManager.save.usedCodes.Count; i++)
 						{
 							if (line.ToLower() == SaveManager.save.usedCodes[i].ToLower())
 							{
-								flag = true;
+								alreadyUsed = true;
 							}
 						}
 					}
-					if (!flag)
+					if (!alreadyUsed)
 					{
 						SaveManager.save.usedCodes.Add(line.ToLower());
 						line = reader.ReadLine();
@@ -101,72 +100,72 @@ public class CheatManager : MonoBehaviour
 						}
 						if (line == "unlock until 25")
 						{
-							for (int j = 1; j <= 25; j++)
+							for (int i = 1; i <= 25; i++)
 							{
-								SaveManager.save.fases[j].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 50")
 						{
-							for (int k = 1; k <= 50; k++)
+							for (int i = 1; i <= 50; i++)
 							{
-								SaveManager.save.fases[k].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 75")
 						{
-							for (int l = 1; l <= 75; l++)
+							for (int i = 1; i <= 75; i++)
 							{
-								SaveManager.save.fases[l].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 100")
 						{
-							for (int m = 1; m <= 100; m++)
+							for (int i = 1; i <= 100; i++)
 							{
-								SaveManager.save.fases[m].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 125")
 						{
-							for (int n = 1; n <= 125; n++)
+							for (int i = 1; i <= 125; i++)
 							{
-								SaveManager.save.fases[n].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 150")
 						{
-							for (int num = 1; num <= 150; num++)
+							for (int i = 1; i <= 150; i++)
 							{
-								SaveManager.save.fases[num].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 175")
 						{
-							for (int num2 = 1; num2 <= 175; num2++)
+							for (int i = 1; i <= 175; i++)
 							{
-								SaveManager.save.fases[num2].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 200")
 						{
-							for (int num3 = 1; num3 <= 200; num3++)
+							for (int i = 1; i <= 200; i++)
 							{
-								SaveManager.save.fases[num3].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 225")
 						{
-							for (int num4 = 1; num4 <= 225; num4++)
+							for (int i = 1; i <= 225; i++)
 							{
-								SaveManager.save.fases[num4].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						if (line == "unlock until 250")
 						{
-							for (int num5 = 1; num5 <= 250; num5++)
+							for (int i = 1; i <= 250; i++)
 							{
-								SaveManager.save.fases[num5].locked = false;
+								SaveManager.save.fases[i].locked = false;
 							}
 						}
 						SaveManager.Save();

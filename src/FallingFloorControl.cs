@@ -29,7 +29,7 @@ public class FallingFloorControl : MonoBehaviour
 
 	private BlockController block;
 
-	private float dist;
+	private float fallSpeed;
 
 	public float speed;
 
@@ -57,11 +57,11 @@ public class FallingFloorControl : MonoBehaviour
 			return;
 		}
 		// The countdown pauses while the triggering player or block still stands on this tile.
-		if ((bool)player && player.position == position)
+		if (player && player.position == position)
 		{
 			return;
 		}
-		if ((bool)block && block.position == position)
+		if (block && block.position == position)
 		{
 			return;
 		}
@@ -74,11 +74,11 @@ public class FallingFloorControl : MonoBehaviour
 		{
 			activeCode = true;
 			MapFunctions.SetCode(position, Codes.VOID);
-			if ((bool)player)
+			if (player)
 			{
 				player.CheckForThingsUnderneath();
 			}
-			if ((bool)block)
+			if (block)
 			{
 				block.CheckForThingsUnderneath();
 			}
@@ -102,8 +102,8 @@ public class FallingFloorControl : MonoBehaviour
 
 	private void Fall()
 	{
-		dist += speed * Time.deltaTime;
-		base.transform.Translate(Vector3.back * (dist * Time.deltaTime));
+		fallSpeed += speed * Time.deltaTime;
+		base.transform.Translate(Vector3.back * (fallSpeed * Time.deltaTime));
 	}
 
 	/// <summary>

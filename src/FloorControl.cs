@@ -34,7 +34,7 @@ public class FloorControl : BasicElement
 	private bool			reachedS;
 
 	private float			timer;
-	private int			mask;
+	private int			maskIndex;
 
 	/// <summary>
 	/// colorVal holds hue, saturation and value, each in 0..1; it starts at hue 0, saturation .5,
@@ -177,15 +177,15 @@ public class FloorControl : BasicElement
 			if (timer > .125f)
 			{
 				timer = 0;
-				if (mask == 0)
+				if (maskIndex == 0)
 				{
-					mask = 1;
+					maskIndex = 1;
 				}
 				else
 				{
-					mask = 0;
+					maskIndex = 0;
 				}
-				props.SetFloat("_MaskIndex", mask);
+				props.SetFloat("_MaskIndex", maskIndex);
 			}
 		}
 

@@ -13,7 +13,7 @@ using GooglePlayGames.BasicApi.SavedGame;
 public class GPG_CloudSaveSystem : MonoBehaviour
 {
 	/// <summary>
-	/// Renaming this points to a different cloud slot, so existing cloud saves would not be found.
+	/// Changing this name points to a different cloud slot, so existing cloud saves would not be found.
 	/// </summary>
 	static private string m_saveName = "acumulators_save";
 	static private GPG_CloudSaveSystem _instance;
@@ -186,8 +186,7 @@ public class GPG_CloudSaveSystem : MonoBehaviour
     // encode data for cloud save
     byte[] ToBytes()
     {
-		byte[] bytes = ObjectToByteArray(SaveManager.save);
-        return bytes;
+		return ObjectToByteArray(SaveManager.save);
     }
 
     // decode cloud save data and return object: the reverse of ObjectToByteArray

@@ -77,10 +77,9 @@ public class GeneralManager : MonoBehaviour {
 		powerPoints = GameObject.FindGameObjectWithTag("MapMenuPowerPoints").GetComponent<Text>();
 
 		//Check if we need to disable unlocked lives
-		int result = System.DateTime.Compare(System.DateTime.Now, SaveManager.save.tempUnlockedDate);
 		// Temporary lives expire once local time passes tempUnlockedDate; the flag is then cleared
 		// and saved.
-		if(result > 0) {
+		if(System.DateTime.Compare(System.DateTime.Now, SaveManager.save.tempUnlockedDate) > 0) {
 			SaveManager.save.tempUnlockedLives = false;
 			SaveManager.Save();
 		}
@@ -172,11 +171,11 @@ public class GeneralManager : MonoBehaviour {
 		if(SceneManager.GetActiveScene().name == "MapMenu") {
 
 			//Update charge information
-			CultureInfo myCIintl = new CultureInfo(UILanguage.ID140());
+			CultureInfo culture = new CultureInfo(UILanguage.ID140());
 			// N0 adds digit grouping in the culture returned by UILanguage.ID140(). For example,
 			// 12345 becomes 12,345 in an English culture.
-			chargeRemaining.text = string.Format("{0} W", SaveManager.save.watts.ToString("N0",  myCIintl ));
-			powerPoints.text = string.Format("{0} PP", SaveManager.save.powerPoints.ToString("N0",  myCIintl ));
+			chargeRemaining.text = string.Format("{0} W", SaveManager.save.watts.ToString("N0",  culture ));
+			powerPoints.text = string.Format("{0} PP", SaveManager.save.powerPoints.ToString("N0",  culture ));
 
 			if( value != 0 ) {
 				if(value > 0)	GameObject.FindGameObjectWithTag("MapMenuExtraPP").GetComponent<Text>().text = string.Format("+ {0} PP", value );
@@ -194,9 +193,9 @@ public class GeneralManager : MonoBehaviour {
 			RenreVex.UI.InGame.InGameUIManager.instance.top.extraPPAnimator.SetTrigger("In");
 
 			//Update charge information
-			CultureInfo myCIintl = new CultureInfo(UILanguage.ID140());
-			RenreVex.UI.InGame.InGameUIManager.instance.top.earnedPPText.text = string.Format( "{0} PP", SaveManager.save.powerPoints.ToString("N0",  myCIintl ));
-			RenreVex.UI.InGame.InGameUIManager.instance.top.earnedWattsText.text = string.Format( "{0} W", SaveManager.save.watts.ToString("N0",  myCIintl ));
+			CultureInfo culture = new CultureInfo(UILanguage.ID140());
+			RenreVex.UI.InGame.InGameUIManager.instance.top.earnedPPText.text = string.Format( "{0} PP", SaveManager.save.powerPoints.ToString("N0",  culture ));
+			RenreVex.UI.InGame.InGameUIManager.instance.top.earnedWattsText.text = string.Format( "{0} W", SaveManager.save.watts.ToString("N0",  culture ));
 		}
 
 		//Save the game

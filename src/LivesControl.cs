@@ -48,8 +48,7 @@ public class LivesControl : MonoBehaviour
 			
 			if(!SaveManager.save.lives[i].active)
 			{
-				TimeSpan time = TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[i].time);
-				double minutes = time.TotalMinutes;
+				double minutes = TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[i].time).TotalMinutes;
 				if(minutes > SaveManager.save.lives[i].delta)
 				{										
 					SaveManager.save.lives[i].active = true;
@@ -96,20 +95,20 @@ public class LivesControl : MonoBehaviour
                     // -1 means no value yet. The drained slot refills when the soonest higher slot
                     // would, and each higher slot moves one interval later. With delta 30 and slot
                     // 4 at 10 minutes left, draining slot 3 gives refills at 10 and 40 minutes.
-                    float mewDelta = -1;
+                    float newDelta = -1;
                     for (int j = i+1; j <= 4; j++)
                     {
-                        float deltaAux = SaveManager.save.lives[j].delta - (float)TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[j].time).TotalMinutes;
-                        if (mewDelta == -1)
+                        float minutesLeft = SaveManager.save.lives[j].delta - (float)TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[j].time).TotalMinutes;
+                        if (newDelta == -1)
                         {
-                            mewDelta = deltaAux;
+                            newDelta = minutesLeft;
                         }
-                        if (deltaAux < mewDelta)
+                        if (minutesLeft < newDelta)
                         {
-                            mewDelta = deltaAux;
+                            newDelta = minutesLeft;
                         }
                     }
-                    SaveManager.save.lives[i].delta = mewDelta;
+                    SaveManager.save.lives[i].delta = newDelta;
                     for (int j = i+1; j <= 4; j++)
                     {
                         SaveManager.save.lives[j].delta += instance.delta;
@@ -152,22 +151,22 @@ public class LivesControl : MonoBehaviour
 			{		
 				if(i < 4)
 				{											
-                    float mewDelta = -1;
+                    float newDelta = -1;
                     for (int j = i+1; j <= 4; j++)
                     {
-                        float deltaAux = SaveManager.save.lives[j].delta - (float)TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[j].time).TotalMinutes;
-                        if (mewDelta == -1)
+                        float minutesLeft = SaveManager.save.lives[j].delta - (float)TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[j].time).TotalMinutes;
+                        if (newDelta == -1)
                         {
-                            mewDelta = deltaAux;
+                            newDelta = minutesLeft;
                         }
-                        if (deltaAux < mewDelta)
+                        if (minutesLeft < newDelta)
                         {
-                            mewDelta = deltaAux;
+                            newDelta = minutesLeft;
                         }
                     }
                     // Only the delta is set here. Higher slots are shifted when the life is
                     // actually drained.
-                    SaveManager.save.lives[i].delta = mewDelta;
+                    SaveManager.save.lives[i].delta = newDelta;
 				} else
 				{
 					SaveManager.save.lives[i].delta = instance.delta;
@@ -220,20 +219,20 @@ public class LivesControl : MonoBehaviour
                 {
                     if (i < 4)
                     {
-                        float mewDelta = -1;
+                        float newDelta = -1;
                         for (int j = i + 1; j <= 4; j++)
                         {
-                            float deltaAux = SaveManager.save.lives[j].delta - (float)TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[j].time).TotalMinutes;
-                            if (mewDelta == -1)
+                            float minutesLeft = SaveManager.save.lives[j].delta - (float)TimeSpan.FromTicks(DateTime.Now.Ticks - SaveManager.save.lives[j].time).TotalMinutes;
+                            if (newDelta == -1)
                             {
-                                mewDelta = deltaAux;
+                                newDelta = minutesLeft;
                             }
-                            if (deltaAux < mewDelta)
+                            if (minutesLeft < newDelta)
                             {
-                                mewDelta = deltaAux;
+                                newDelta = minutesLeft;
                             }
                         }
-                        SaveManager.save.lives[i].delta = mewDelta;
+                        SaveManager.save.lives[i].delta = newDelta;
                         SaveManager.save.lives[i].time = DateTime.Now.Ticks;
                         for (int j = i + 1; j <= 4; j++)
                         {

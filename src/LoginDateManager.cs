@@ -21,11 +21,10 @@ public class LoginDateManager : MonoBehaviour
         }
         else
         {
-            System.DateTime myDate = SaveManager.save.lastLoginDate.AddDays(1);
-            System.DateTime todaySDate = System.DateTime.Now;
+            System.DateTime nextRewardDate = SaveManager.save.lastLoginDate.AddDays(1);
+            System.DateTime now = System.DateTime.Now;
 
-            int result = System.DateTime.Compare(myDate, todaySDate);
-            if (result < 0)
+            if (System.DateTime.Compare(nextRewardDate, now) < 0)
             {
                 // Date and flag are saved before the prompt opens.
                 SaveManager.save.lastLoginDate = System.DateTime.Now;

@@ -42,7 +42,7 @@ public class MapMenuImageLoading : MonoBehaviour {
     public string path;
 
     /// <summary>
-    /// This constant is not read. The load range of 5000 is written out in ControlledUpdate.
+    /// The load range, in units of scroll position.
     /// </summary>
     const int delta = 5000;
 
@@ -70,7 +70,7 @@ public class MapMenuImageLoading : MonoBehaviour {
         } else {
             isLoading = true;
             
-            if (Math.Abs(position - (20604 - SaveManager.save.mapMenuPosition)) < 5000) {
+            if (Math.Abs(position - (20604 - SaveManager.save.mapMenuPosition)) < delta) {
                 // Set before the async load starts, so the load begins only once. isLoading stops
                 // visibility changes until the sprite arrives.
                 isLoaded = true;
@@ -88,7 +88,7 @@ public class MapMenuImageLoading : MonoBehaviour {
         } while(!resource.isDone);
         image.sprite = (Sprite)resource.asset;
         // Opaque white after loading, so the sprite shows with no tint.
-        image.color = new Color(1, 1, 1, 1);
+        image.color = Color.white;
 
         isLoading = false;
     }

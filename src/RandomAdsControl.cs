@@ -75,10 +75,10 @@ public class RandomAdsControl : MonoBehaviour {
 
 		// Gives the online check 20 seconds; after that the wait loop exits with cancelAds set and
 		// the failure path runs.
-		DateTime time = DateTime.Now.AddSeconds(20);
+		DateTime deadline = DateTime.Now.AddSeconds(20);
 
 		do {
-			if(DateTime.Compare(DateTime.Now, time) > 0) {
+			if(DateTime.Compare(DateTime.Now, deadline) > 0) {
 				cancelAds = true;
 			}
 

@@ -10,13 +10,13 @@ public class StatusPanelControl : MonoBehaviour {
 
 	#region Unity call functions
 		void Start() {
-			string text = UILanguage.ID129();
+			string recordLabel = UILanguage.ID129();
 
 			// A score of -1 means the level has no record yet, shown as a dash.
 			if(SaveManager.save.fases[FaseControl.curFase].score == -1) {
-				record.text = string.Format("{0}: -", text);
+				record.text = string.Format("{0}: -", recordLabel);
 			} else {
-				record.text = string.Format("{0}: {1} W", text, SaveManager.save.fases[FaseControl.curFase].score);
+				record.text = string.Format("{0}: {1} W", recordLabel, SaveManager.save.fases[FaseControl.curFase].score);
 			}
 
 			// The level number is zero-padded to three digits, so level 7 shows as 007.

@@ -93,10 +93,10 @@ public class AdsControl : MonoBehaviour
         // Checks reachability once; if offline the loop only ends on the 20 second timeout or a
         // StopAds call.
         StartCoroutine(CheckInternet());
-        var time = DateTime.Now.AddSeconds(20.0f);
+        var deadline = DateTime.Now.AddSeconds(20.0f);
         do
         {
-            if(DateTime.Compare(DateTime.Now, time) > 0)
+            if(DateTime.Compare(DateTime.Now, deadline) > 0)
             {
                 cancelAds = true;
             }
