@@ -30,16 +30,15 @@ public class AchievementsManager : MonoBehaviour
 
 	public static void CheckAchievements()
 	{
-		int num = 0;
+		int unclaimedCount = 0;
 		for (int i = 1; i <= 29; i++)
 		{
-			Type type = instance.GetType();
-			if ((bool)type.GetMethod(string.Format("Achievement_{0}", i)).Invoke(instance, null))
+			if ((bool)instance.GetType().GetMethod(string.Format("Achievement_{0}", i)).Invoke(instance, null))
 			{
 				SaveManager.save.achievements[i - 1].released = true;
 				if (!SaveManager.save.achievements[i - 1].claimed)
 				{
-					num++;
+					unclaimedCount++;
 					instance.achievements[i - 1].button.SetActive(true);
 					instance.achievements[i - 1].claimed.SetActive(false);
 					instance.achievements[i - 1].title.color = new Color32(200, 200, 200, byte.MaxValue);
@@ -61,10 +60,10 @@ public class AchievementsManager : MonoBehaviour
 				instance.achievements[i - 1].description.color = new Color32(200, 200, 200, byte.MaxValue);
 			}
 		}
-		if (num > 0)
+		if (unclaimedCount > 0)
 		{
 			instance.achievementNumber.transform.parent.gameObject.SetActive(true);
-			instance.achievementNumber.text = num.ToString();
+			instance.achievementNumber.text = unclaimedCount.ToString();
 		}
 		else
 		{
@@ -263,15 +262,15 @@ public class AchievementsManager : MonoBehaviour
 
 	public static bool Achievement_22()
 	{
-		int num = 0;
+		int unlockedMasks = 0;
 		for (int i = 0; i < SaveManager.save.masks.Count; i++)
 		{
 			if (!SaveManager.save.masks[i].locked)
 			{
-				num++;
+				unlockedMasks++;
 			}
 		}
-		if (num > 1)
+		if (unlockedMasks > 1)
 		{
 			return true;
 		}
@@ -280,15 +279,15 @@ public class AchievementsManager : MonoBehaviour
 
 	public static bool Achievement_23()
 	{
-		int num = 0;
+		int unlockedMasks = 0;
 		for (int i = 0; i < SaveManager.save.masks.Count; i++)
 		{
 			if (!SaveManager.save.masks[i].locked)
 			{
-				num++;
+				unlockedMasks++;
 			}
 		}
-		if (num > 5)
+		if (unlockedMasks > 5)
 		{
 			return true;
 		}
@@ -297,15 +296,15 @@ public class AchievementsManager : MonoBehaviour
 
 	public static bool Achievement_24()
 	{
-		int num = 0;
+		int unlockedMasks = 0;
 		for (int i = 0; i < SaveManager.save.masks.Count; i++)
 		{
 			if (!SaveManager.save.masks[i].locked)
 			{
-				num++;
+				unlockedMasks++;
 			}
 		}
-		if (num > 10)
+		if (unlockedMasks > 10)
 		{
 			return true;
 		}
@@ -314,15 +313,15 @@ public class AchievementsManager : MonoBehaviour
 
 	public static bool Achievement_25()
 	{
-		int num = 0;
+		int unlockedMasks = 0;
 		for (int i = 0; i < SaveManager.save.masks.Count; i++)
 		{
 			if (!SaveManager.save.masks[i].locked)
 			{
-				num++;
+				unlockedMasks++;
 			}
 		}
-		if (num > 20)
+		if (unlockedMasks > 20)
 		{
 			return true;
 		}
@@ -331,15 +330,15 @@ public class AchievementsManager : MonoBehaviour
 
 	public static bool Achievement_26()
 	{
-		int num = 0;
+		int unlockedMasks = 0;
 		for (int i = 0; i < SaveManager.save.masks.Count; i++)
 		{
 			if (!SaveManager.save.masks[i].locked)
 			{
-				num++;
+				unlockedMasks++;
 			}
 		}
-		if (num > 40)
+		if (unlockedMasks > 40)
 		{
 			return true;
 		}
@@ -377,126 +376,126 @@ public class AchievementsManager : MonoBehaviour
 	{
 		SaveManager.save.achievements[index - 1].claimed = true;
 		CheckAchievements();
-		int num = 0;
+		int reward = 0;
 		if (index == 1)
 		{
-			num = 25;
+			reward = 25;
 		}
 		if (index == 2)
 		{
-			num = 1;
+			reward = 1;
 		}
 		if (index == 3)
 		{
-			num = 1;
+			reward = 1;
 		}
 		if (index == 4)
 		{
-			num = 2;
+			reward = 2;
 		}
 		if (index == 5)
 		{
-			num = 3;
+			reward = 3;
 		}
 		if (index == 6)
 		{
-			num = 4;
+			reward = 4;
 		}
 		if (index == 7)
 		{
-			num = 5;
+			reward = 5;
 		}
 		if (index == 8)
 		{
-			num = 8;
+			reward = 8;
 		}
 		if (index == 9)
 		{
-			num = 10;
+			reward = 10;
 		}
 		if (index == 10)
 		{
-			num = 1;
+			reward = 1;
 		}
 		if (index == 11)
 		{
-			num = 1;
+			reward = 1;
 		}
 		if (index == 12)
 		{
-			num = 2;
+			reward = 2;
 		}
 		if (index == 13)
 		{
-			num = 3;
+			reward = 3;
 		}
 		if (index == 14)
 		{
-			num = 5;
+			reward = 5;
 		}
 		if (index == 15)
 		{
-			num = 5;
+			reward = 5;
 		}
 		if (index == 16)
 		{
-			num = 6;
+			reward = 6;
 		}
 		if (index == 17)
 		{
-			num = 7;
+			reward = 7;
 		}
 		if (index == 18)
 		{
-			num = 8;
+			reward = 8;
 		}
 		if (index == 19)
 		{
-			num = 8;
+			reward = 8;
 		}
 		if (index == 20)
 		{
-			num = 9;
+			reward = 9;
 		}
 		if (index == 21)
 		{
-			num = 10;
+			reward = 10;
 		}
 		if (index == 22)
 		{
-			num = 3;
+			reward = 3;
 		}
 		if (index == 23)
 		{
-			num = 5;
+			reward = 5;
 		}
 		if (index == 24)
 		{
-			num = 5;
+			reward = 5;
 		}
 		if (index == 25)
 		{
-			num = 10;
+			reward = 10;
 		}
 		if (index == 26)
 		{
-			num = 10;
+			reward = 10;
 		}
 		if (index == 27)
 		{
-			num = 10;
+			reward = 10;
 		}
 		if (index == 28)
 		{
-			num = 5;
+			reward = 5;
 		}
 		if (index == 29)
 		{
-			num = 5;
+			reward = 5;
 		}
 		MusicManager.instance.PlayAchievement();
-		SaveManager.save.powerPoints += num;
+		SaveManager.save.powerPoints += reward;
 		SaveManager.Save();
-		GeneralManager.UpdateChargeAndPP(num);
+		GeneralManager.UpdateChargeAndPP(reward);
 	}
 }

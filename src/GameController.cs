@@ -350,19 +350,19 @@ public class GameController : MonoBehaviour {
 		running = true;
 		// Drag loop. While the finger or button is held, the block snaps each frame to the rounded
 		// floor cell under the pointer.
-		Vector2 lastPosition = new Vector2();
+		Vector2 pointerPosition = new Vector2();
 
 		//Store touch count value for movement direction calculation
 		do {
 
 			//Store the current touch count in mobiles
-			if(Input.touchCount > 0) lastPosition = Input.touches[0].position;
+			if(Input.touchCount > 0) pointerPosition = Input.touches[0].position;
 
 			//Store the current touch count in PC
-			else lastPosition = Input.mousePosition;
+			else pointerPosition = Input.mousePosition;
 
 			//Get the ray that the mouse clicked
-			Ray ray = Camera.main.ScreenPointToRay(lastPosition);
+			Ray ray = Camera.main.ScreenPointToRay(pointerPosition);
 			RaycastHit hit;
 
 			//Use the raycast to know if we hit any object

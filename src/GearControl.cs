@@ -213,13 +213,13 @@ public class GearControl : BasicElement
 	/// <summary>
 	/// The piece must face the gear; for example, a DOWN gear only accepts a piece facing UP.
 	/// </summary>
-	public void		Rotate(PlayerController player2)
+	public void		Rotate(PlayerController piece)
 	{
 		switch (facing)
 		{
 			case Directions.DOWN:
 			{
-				if (player2.facingDirection != Directions.UP)
+				if (piece.facingDirection != Directions.UP)
 				{
 					return;
 				}
@@ -227,7 +227,7 @@ public class GearControl : BasicElement
 			}
 			case Directions.LEFT:
 			{
-				if (player2.facingDirection != Directions.RIGHT)
+				if (piece.facingDirection != Directions.RIGHT)
 				{
 					return;
 				}
@@ -235,7 +235,7 @@ public class GearControl : BasicElement
 			}
 			case Directions.UP:
 			{
-				if (player2.facingDirection != Directions.DOWN)
+				if (piece.facingDirection != Directions.DOWN)
 				{
 					return;
 				}
@@ -243,7 +243,7 @@ public class GearControl : BasicElement
 			}
 			case Directions.RIGHT:
 			{
-				if (player2.facingDirection != Directions.LEFT)
+				if (piece.facingDirection != Directions.LEFT)
 				{
 					return;
 				}
@@ -256,17 +256,17 @@ public class GearControl : BasicElement
 			return;
 		}
 
-		RenreVex.MapRelatedFunctions.MapFunctions.SetCode(player2.position, RenreVex.MapRelatedFunctions.Codes.FLOOR);
+		RenreVex.MapRelatedFunctions.MapFunctions.SetCode(piece.position, RenreVex.MapRelatedFunctions.Codes.FLOOR);
 
 		// The start position is kept so the rotation path can be worked out from it every frame.
-		originalPosition = player2.currentPosition;
+		originalPosition = piece.currentPosition;
 
 		// Parenting the piece to the gear makes it turn with the gear; ignore keeps its own
 		// movement out while it does.
-		player2.ignore = true;
-		player2.transform.parent = transform;
+		piece.ignore = true;
+		piece.transform.parent = transform;
 
-		player = player2;
+		player = piece;
 
 		GetDeltaByDirection();
 
@@ -309,9 +309,9 @@ public class GearControl : BasicElement
 	/// Returns this gear when it is a candidate for the piece (lit or blocked), and null when the
 	/// piece does not qualify or on is false.
 	/// </summary>
-	public GearControl	SwitchTexture(PlayerController player2, bool on)
+	public GearControl	SwitchTexture(PlayerController piece, bool on)
 	{
-		if (!CheckPlayerDirection(player2))
+		if (!CheckPlayerDirection(piece))
 		{
 			return null;
 		}
@@ -340,13 +340,13 @@ public class GearControl : BasicElement
 		}
 	}
 
-	public bool		CheckPlayerDirection(PlayerController player2)
+	public bool		CheckPlayerDirection(PlayerController piece)
 	{
 		switch (facing)
 		{
 			case Directions.DOWN:
 			{
-				if (player2.facingDirection != Directions.UP)
+				if (piece.facingDirection != Directions.UP)
 				{
 					return false;
 				}
@@ -354,7 +354,7 @@ public class GearControl : BasicElement
 			}
 			case Directions.LEFT:
 			{
-				if (player2.facingDirection != Directions.RIGHT)
+				if (piece.facingDirection != Directions.RIGHT)
 				{
 					return false;
 				}
@@ -362,7 +362,7 @@ public class GearControl : BasicElement
 			}
 			case Directions.UP:
 			{
-				if (player2.facingDirection != Directions.DOWN)
+				if (piece.facingDirection != Directions.DOWN)
 				{
 					return false;
 				}
@@ -370,7 +370,7 @@ public class GearControl : BasicElement
 			}
 			case Directions.RIGHT:
 			{
-				if (player2.facingDirection != Directions.LEFT)
+				if (piece.facingDirection != Directions.LEFT)
 				{
 					return false;
 				}
@@ -378,7 +378,7 @@ public class GearControl : BasicElement
 			}
 		}
 
-		if (player2.position != new Vector2(position.x - delta.x, position.y - delta.y))
+		if (piece.position != new Vector2(position.x - delta.x, position.y - delta.y))
 		{
 			return false;
 		}

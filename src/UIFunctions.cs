@@ -364,10 +364,10 @@ public class UIFunctions : UnityEngine.MonoBehaviour
 	/// Leaving buy mode clears the selected block and destroys every placement arrow. Each one is
 	/// removed from the list so the loop ends.
 	/// </summary>
-	public void BuyMode(bool type)
+	public void BuyMode(bool on)
 	{
-		GameController.instance.buyMode = type;
-		if (!type)
+		GameController.instance.buyMode = on;
+		if (!on)
 		{
 			GameController.instance.activeBlock = null;
 			while (MapManager.instance.map.arrows.Count > 0)
