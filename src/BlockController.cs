@@ -61,7 +61,7 @@ public class BlockController : MonoBehaviour
 			if (!MapManager.instance.loose)
 			{
 				CheckIfToKill();
-				CheckIfPlayer();
+				CheckPushRequest();
 				Move();
 			}
 		}
@@ -71,7 +71,7 @@ public class BlockController : MonoBehaviour
 	/// A push request in tryDirection becomes movementDirection only if the next tile accepts a
 	/// block; either way the request is consumed.
 	/// </summary>
-	private void CheckIfPlayer()
+	private void CheckPushRequest()
 	{
 		switch (tryDirection)
 		{
@@ -331,8 +331,8 @@ public class BlockController : MonoBehaviour
 				// there or bounced back the way it came.
 				if (dontSetCode)
 				{
-					Codes code2 = MapFunctions.GetCode(position);
-					if (code2 == Codes.PURPLE_DUCT || code2 == Codes.TRAP_FLOOR)
+					Codes currentCode = MapFunctions.GetCode(position);
+					if (currentCode == Codes.PURPLE_DUCT || currentCode == Codes.TRAP_FLOOR)
 					{
 						oldDirection = movementDirection;
 						movementDirection = Directions.NONE;
@@ -376,8 +376,8 @@ public class BlockController : MonoBehaviour
 				}
 				if (dontSetCode)
 				{
-					Codes code3 = MapFunctions.GetCode(position);
-					if (code3 == Codes.PURPLE_DUCT)
+					Codes currentCode = MapFunctions.GetCode(position);
+					if (currentCode == Codes.PURPLE_DUCT)
 					{
 						oldDirection = movementDirection;
 						movementDirection = Directions.NONE;
@@ -699,9 +699,9 @@ public class BlockController : MonoBehaviour
 			}
 			if (MapManager.instance.map.faserSwitch[i].on)
 			{
-				foreach (RaysControl fasers in MapManager.instance.map.fasers)
+				foreach (RaysControl faser in MapManager.instance.map.fasers)
 				{
-					fasers.GoOff();
+					faser.GoOff();
 				}
 				for (int j = 0; j < MapManager.instance.map.size.x; j++)
 				{
@@ -717,9 +717,9 @@ public class BlockController : MonoBehaviour
 							faserControl.y = k;
 							faserControl.GoOff();
 						}
-						foreach (FaserWallControl faserWalls in MapManager.instance.map.faserWalls)
+						foreach (FaserWallControl faserWall in MapManager.instance.map.faserWalls)
 						{
-							faserWalls.GoOff();
+							faserWall.GoOff();
 						}
 						MapFunctions.SetCode(j, k, Codes.FLOOR);
 					}
@@ -727,17 +727,17 @@ public class BlockController : MonoBehaviour
 			}
 			else
 			{
-				foreach (FaserControl faserControl2 in MapManager.instance.map.faserSwitch)
+				foreach (FaserControl faserControl in MapManager.instance.map.faserSwitch)
 				{
-					faserControl2.GoOn();
+					faserControl.GoOn();
 				}
-				foreach (FaserWallControl faserWalls2 in MapManager.instance.map.faserWalls)
+				foreach (FaserWallControl faserWall in MapManager.instance.map.faserWalls)
 				{
-					faserWalls2.GoOn();
+					faserWall.GoOn();
 				}
-				foreach (RaysControl fasers2 in MapManager.instance.map.fasers)
+				foreach (RaysControl faser in MapManager.instance.map.fasers)
 				{
-					fasers2.GoOn(false);
+					faser.GoOn(false);
 				}
 				MapFunctions.SetCode(MapManager.instance.map.faserSwitch[i].x, MapManager.instance.map.faserSwitch[i].y, Codes.FASER_SIDES);
 			}

@@ -100,7 +100,7 @@ public class PlayerController : BasicElement
     {
         // Brightness swings between 1 and 5 at 5 units per second, so each half of a blink takes
         // about 0.8 s.
-        float brinSpee = 5;
+        float brightnessSpeed = 5;
         if (MapManager.instance.loose)
         {
             blink = false;
@@ -109,10 +109,10 @@ public class PlayerController : BasicElement
         {
             if (blinkWay)
             {
-                brightness = brightness + brinSpee * Time.deltaTime;
-                if (brightness > brinSpee)
+                brightness = brightness + brightnessSpeed * Time.deltaTime;
+                if (brightness > brightnessSpeed)
                 {
-                    brightness = brinSpee;
+                    brightness = brightnessSpeed;
                     blinkWay = false;
                 }
                 props.SetFloat("_Brightness", brightness);
@@ -121,7 +121,7 @@ public class PlayerController : BasicElement
             }
             else
             {
-                brightness = brightness - brinSpee * Time.deltaTime;
+                brightness = brightness - brightnessSpeed * Time.deltaTime;
                 if (brightness < 1)
                 {
                     brightness = 1;
@@ -1094,23 +1094,23 @@ public class PlayerController : BasicElement
                     }
                     // Scans the whole map. Every FASER_SIDES cell becomes FLOOR so it can be
                     // walked on again.
-                    for (int g = 0; g < MapManager.instance.map.size.x; g++)
+                    for (int j = 0; j < MapManager.instance.map.size.x; j++)
                     {
-                        for (int b = 0; b < MapManager.instance.map.size.y; b++)
+                        for (int k = 0; k < MapManager.instance.map.size.y; k++)
                         {
-                            if (MapFunctions.GetCode((float)g, (float)b) == Codes.FASER_SIDES)
+                            if (MapFunctions.GetCode(j, k) == Codes.FASER_SIDES)
                             {
                                 foreach (FaserControl f in MapManager.instance.map.faserSwitch)
                                 {
-                                    f.x = g;
-                                    f.y = b;
+                                    f.x = j;
+                                    f.y = k;
                                     f.GoOff();
                                 }
                                 foreach (FaserWallControl w in MapManager.instance.map.faserWalls)
                                 {
                                     w.GoOff();
                                 }
-                                MapFunctions.SetCode(g, b, Codes.FLOOR);
+                                MapFunctions.SetCode(j, k, Codes.FLOOR);
                             }
                         }
                     }
