@@ -352,9 +352,9 @@ namespace RenreVex.MapRelatedFunctions {
         /// Every non-starter map is hidden. The starter becomes the current map, the UI collider
         /// moves under its holder, and its MapMovement stops ignoring input.
         /// </summary>
-        public static void EnableOnlyStarterMap (GameObject map, MapInfo sceneMap, int index) {
+        public static void EnableOnlyStarterMap (GameObject mapsHolder, MapInfo sceneMap, int index) {
             if (!sceneMap.starter) {
-                map.SetActive (false);
+                mapsHolder.SetActive (false);
             } else {
                 // Looks up the holder by the "Map-{index}" name from FixMapLocation, so it fails
                 // if that map was not mounted first.
@@ -362,8 +362,7 @@ namespace RenreVex.MapRelatedFunctions {
                 // Assumes maps[index] is the Info built for this same index.
                 MapManager.instance.map = MapManager.instance.maps[index];
 
-                MapMovement movement = map.GetComponent<MapMovement> ();
-                movement.ignore = false;
+                mapsHolder.GetComponent<MapMovement> ().ignore = false;
             }
         }
 
@@ -426,7 +425,7 @@ namespace RenreVex.MapRelatedFunctions {
                 }
                 SaveManager.save.consecutiveLoses = 0;
                 // Loaded by a fixed resource path rather than from the level data.
-                InGameUIManager.instance.misc.foreground = Object.Instantiate (Resources.Load<GameObject> (string.Format ("InGameBack&Fore/TutorialEnergyBlock")));
+                InGameUIManager.instance.misc.foreground = Object.Instantiate (Resources.Load<GameObject> ("InGameBack&Fore/TutorialEnergyBlock"));
                 InGameUIManager.instance.misc.foreground.name = "ForegroundCanvas";
                 InGameUIManager.instance.misc.foreground.GetComponent<Canvas> ().worldCamera = Camera.main;
                 GameController.instance.active = false;
@@ -999,11 +998,11 @@ namespace RenreVex.MapRelatedFunctions {
         }
 
         /// <summary>
-        /// Places one floor tile under (x, y). When under is true, a corner piece is chosen from
+        /// Places one floor tile under (x, y). When curved is true, a corner piece is chosen from
         /// which orthogonal neighbours are VOID. The ignore flag is copied into the FloorControl's
         /// properties.
         /// </summary>
-        private static void InstantiateFloor (int x, int y, int index, Info map, bool under = false, bool ignore = false) {
+        private static void InstantiateFloor (int x, int y, int index, Info map, bool curved = false, bool ignore = false) {
             bool wallDownM = false;
             bool wallUpM = false;
             bool wallLeftM = false;
@@ -1014,7 +1013,7 @@ namespace RenreVex.MapRelatedFunctions {
 
             // Only callers passing curved = true reach this shape test. Every other floor is the
             // plain "Floor" at rotation 0.
-            if (under == true) {
+            if (curved == true) {
                 if (GetCode (x, y, Directions.DOWN, map) == Codes.VOID)
                     wallDownM = true;
                 if (GetCode (x, y, Directions.UP, map) == Codes.VOID)
@@ -1128,7 +1127,7 @@ namespace RenreVex.MapRelatedFunctions {
 
         /// <summary>
         /// Instantiates "Wall {specie}" at the cell, parents it under "walls", then always lays a
-        /// floor under it. The curved flag is passed on as InstantiateFloor's under flag.
+        /// floor under it. The curved flag is passed on to InstantiateFloor.
         /// </summary>
         private static void CreateWall (int x, int y, int index, Info map, string specie, float rotation, bool curved = false) {
             GameObject wall = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Wall {1}", FaseControl.fase.maps[index].type, specie)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, rotation, 0)));
@@ -1168,7 +1167,7 @@ namespace RenreVex.MapRelatedFunctions {
             terminal.transform.parent = terminalsHolder.transform;
             terminal.name = "terminal " + (terminalsHolder.transform.childCount - 1);
 
-            Vector2 direction = new Vector2 ();
+            Vector2 frontOffset = new Vector2 ();
             Vector2 light1 = new Vector2 ();
             Vector2 light2 = new Vector2 ();
             Directions dir = Directions.NONE;
@@ -1177,7 +1176,7 @@ namespace RenreVex.MapRelatedFunctions {
             // In each case below, dir is the opposite of the offset. A rotation outside the four
             // values leaves zero offsets and NONE.
             if (rotation == 180) {
-                direction = new Vector2 (0f, 1f);
+                frontOffset = new Vector2 (0f, 1f);
                 // Light offsets are in world units around the cell centre. Both lights sit 0.113
                 // toward the front, 0.16 to either side.
                 light1 = new Vector2 (0.16f, -0.113f);
@@ -1187,19 +1186,19 @@ namespace RenreVex.MapRelatedFunctions {
             if (rotation == -90) {
                 light1 = new Vector2 (-0.113f, 0.16f);
                 light2 = new Vector2 (-0.113f, -0.16f);
-                direction = new Vector2 (1f, 0f);
+                frontOffset = new Vector2 (1f, 0f);
                 dir = Directions.LEFT;
             }
             if (rotation == 0) {
                 light1 = new Vector2 (0.16f, 0.113f);
                 light2 = new Vector2 (-0.16f, 0.113f);
-                direction = new Vector2 (0f, -1f);
+                frontOffset = new Vector2 (0f, -1f);
                 dir = Directions.UP;
             }
             if (rotation == 90) {
                 light1 = new Vector2 (0.113f, 0.16f);
                 light2 = new Vector2 (0.113f, -0.16f);
-                direction = new Vector2 (-1f, 0f);
+                frontOffset = new Vector2 (-1f, 0f);
                 dir = Directions.RIGHT;
             }
 
@@ -1216,7 +1215,7 @@ namespace RenreVex.MapRelatedFunctions {
             terminal.GetComponent<TerminalControl> ().red = terminalLight1.GetComponent<TerminalLightControl> ();
             terminal.GetComponent<TerminalControl> ().green = terminalLight2.GetComponent<TerminalLightControl> ();
             // At (5, 3) with rotation 180, position becomes (5, 4).
-            terminal.GetComponent<TerminalControl> ().position = new Vector2 (x + direction.x, y + direction.y);
+            terminal.GetComponent<TerminalControl> ().position = new Vector2 (x + frontOffset.x, y + frontOffset.y);
             terminal.GetComponent<TerminalControl> ().direction = dir;
             terminal.GetComponent<TerminalControl> ().type = terminalType;
 
@@ -1236,18 +1235,18 @@ namespace RenreVex.MapRelatedFunctions {
         private static void InstantiateBattery (int x, int y, int index, Info map, int rotation, int batteryType) {
             GameObject battery = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Battery {1}", FaseControl.fase.maps[index].type, batteryType)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, rotation, 0)));
 
-            GameObject battery_sHolder;
+            GameObject playersHolder;
 
             if ((map.mapsHolder.transform.Find ("players")) == null) {
-                battery_sHolder = Object.Instantiate (Resources.Load<GameObject> ("DynamicObjects"), Vector3.zero, Quaternion.Euler (Vector3.zero));
-                battery_sHolder.name = "players";
-                battery_sHolder.transform.parent = map.mapsHolder.transform;
+                playersHolder = Object.Instantiate (Resources.Load<GameObject> ("DynamicObjects"), Vector3.zero, Quaternion.Euler (Vector3.zero));
+                playersHolder.name = "players";
+                playersHolder.transform.parent = map.mapsHolder.transform;
             } else {
-                battery_sHolder = map.mapsHolder.transform.Find ("players").gameObject;
+                playersHolder = map.mapsHolder.transform.Find ("players").gameObject;
             }
 
-            battery.transform.parent = battery_sHolder.transform;
-            battery.name = "player " + (battery_sHolder.transform.childCount - 1);
+            battery.transform.parent = playersHolder.transform;
+            battery.name = "player " + (playersHolder.transform.childCount - 1);
 
             battery.GetComponent<PlayerController> ().position = new Vector2 (x, y);
             // (-1, -1) is the "no reserved cell" value for busyPosition.
@@ -1256,7 +1255,7 @@ namespace RenreVex.MapRelatedFunctions {
             battery.GetComponent<PlayerController> ().currentPosition = battery.transform.localPosition;
             // Battery numbers count from 0 in creation order within this map, following the
             // column-by-column scan.
-            battery.GetComponent<PlayerController> ().playerNumber = battery_sHolder.transform.childCount - 1;
+            battery.GetComponent<PlayerController> ().playerNumber = playersHolder.transform.childCount - 1;
             battery.GetComponent<PlayerController> ().type = batteryType;
             // selectedMask is indexed by type - 1, so battery types must stay in 1..5 within that
             // array's length. A value of 0 keeps the prefab's own mask sprite.
@@ -1312,13 +1311,13 @@ namespace RenreVex.MapRelatedFunctions {
         /// after both facing and clockwise are set.
         /// </summary>
         private static void InstantiateGear (int x, int y, int index, Info map, int rotation, bool clockwise) {
-            string spc; /// clock
+            string specie; /// clock
             if (clockwise == true) {
-                spc = "CW";
+                specie = "CW";
             } else {
-                spc = "CCW";
+                specie = "CCW";
             }
-            GameObject engrenagem = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Gear {1}", FaseControl.fase.maps[index].type, spc)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, rotation, 0)));
+            GameObject engrenagem = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Gear {1}", FaseControl.fase.maps[index].type, specie)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, rotation, 0)));
 
             GameObject gearsHolder;
 
@@ -1435,13 +1434,13 @@ namespace RenreVex.MapRelatedFunctions {
             // The arrow and glow sit 0.6 below the block and become its children, so they move
             // with it and are destroyed with it.
             GameObject arrow = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Arrow", FaseControl.fase.maps[index].type)), new Vector3 (x, -0.6f, y), Quaternion.Euler (Vector3.zero));
-            GameObject arrowSelect = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/EnergyBlockGlow", FaseControl.fase.maps[index].type)), new Vector3 (x, -0.6f, y), Quaternion.Euler (Vector3.zero));
+            GameObject glow = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/EnergyBlockGlow", FaseControl.fase.maps[index].type)), new Vector3 (x, -0.6f, y), Quaternion.Euler (Vector3.zero));
 
             arrow.transform.SetParent (caixa.transform);
-            arrowSelect.transform.SetParent (caixa.transform);
+            glow.transform.SetParent (caixa.transform);
 
             map.arrows.Add (arrow);
-            map.arrows.Add (arrowSelect);
+            map.arrows.Add (glow);
 
             GameObject energyBlocksHolder;
 
@@ -1789,20 +1788,20 @@ namespace RenreVex.MapRelatedFunctions {
         /// </summary>
         private static void CreateMetroWayDown (int x, int y, int index, Info map, int rotation) {
 
-            GameObject duto = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/MetroWay Down", FaseControl.fase.maps[index].type)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, rotation, 0)));
+            GameObject metro = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/MetroWay Down", FaseControl.fase.maps[index].type)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, rotation, 0)));
 
-            GameObject dutoHolder;
+            GameObject metroHolder;
 
             if ((map.mapsHolder.transform.Find ("metros")) == null) {
-                dutoHolder = Object.Instantiate (Resources.Load<GameObject> ("DynamicObjects"), Vector3.zero, Quaternion.Euler (Vector3.zero));
-                dutoHolder.name = "metros";
-                dutoHolder.transform.parent = map.mapsHolder.transform;
+                metroHolder = Object.Instantiate (Resources.Load<GameObject> ("DynamicObjects"), Vector3.zero, Quaternion.Euler (Vector3.zero));
+                metroHolder.name = "metros";
+                metroHolder.transform.parent = map.mapsHolder.transform;
             } else {
-                dutoHolder = map.mapsHolder.transform.Find ("metros").gameObject;
+                metroHolder = map.mapsHolder.transform.Find ("metros").gameObject;
             }
 
-            duto.transform.parent = dutoHolder.transform;
-            duto.name = "metros " + (dutoHolder.transform.childCount - 1);
+            metro.transform.parent = metroHolder.transform;
+            metro.name = "metros " + (metroHolder.transform.childCount - 1);
 
             InstantiateFloor (x, y, index, map);
             SetCode (x, y, Codes.PURPLE_DUCT, map);
@@ -1864,9 +1863,9 @@ namespace RenreVex.MapRelatedFunctions {
             // Horizontal case: walls at x + 1 (rotation 90) and x - 1 (rotation -90), ray at
             // rotation 90. A cell matching both axes builds both barriers.
             if (GetCode (x + 1, y, map) == Codes.FASER_SIDES && GetCode (x - 1, y, map) == Codes.FASER_SIDES) {
-                GameObject faser = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Faser Wall", FaseControl.fase.maps[index].type)), new Vector3 (x + 1, 0, y), Quaternion.Euler (new Vector3 (0, 90, 0)));
-                GameObject raio = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Rays", FaseControl.fase.maps[index].type)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, 90, 0)));
-                GameObject parada = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Faser Wall", FaseControl.fase.maps[index].type)), new Vector3 (x - 1, 0, y), Quaternion.Euler (new Vector3 (0, -90, 0)));
+                GameObject parada1 = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Faser Wall", FaseControl.fase.maps[index].type)), new Vector3 (x + 1, 0, y), Quaternion.Euler (new Vector3 (0, 90, 0)));
+                GameObject faser = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Rays", FaseControl.fase.maps[index].type)), new Vector3 (x, 0, y), Quaternion.Euler (new Vector3 (0, 90, 0)));
+                GameObject parada2 = Object.Instantiate (Resources.Load<GameObject> (string.Format ("Elements/{0}/Faser Wall", FaseControl.fase.maps[index].type)), new Vector3 (x - 1, 0, y), Quaternion.Euler (new Vector3 (0, -90, 0)));
 
                 InstantiateFloor (x + 1, y, index, map);
                 InstantiateFloor (x, y, index, map);
@@ -1875,14 +1874,14 @@ namespace RenreVex.MapRelatedFunctions {
                 SetCode (x + 1, y, Codes.FASER_WALL, map);
                 SetCode (x - 1, y, Codes.FASER_WALL, map);
 
-                map.fasers.Add (raio.GetComponent<RaysControl> ());
-                map.faserWalls.Add (faser.GetComponent<FaserWallControl> ());
-                map.faserWalls.Add (parada.GetComponent<FaserWallControl> ());
+                map.fasers.Add (faser.GetComponent<RaysControl> ());
+                map.faserWalls.Add (parada1.GetComponent<FaserWallControl> ());
+                map.faserWalls.Add (parada2.GetComponent<FaserWallControl> ());
 
-                faser.GetComponent<FaserWallControl> ().GoOn ();
-                parada.GetComponent<FaserWallControl> ().GoOn ();
-                raio.GetComponent<RaysControl> ().GoOn (true);
-                raio.GetComponent<RaysControl> ().position = new Vector2 (x, y);
+                parada1.GetComponent<FaserWallControl> ().GoOn ();
+                parada2.GetComponent<FaserWallControl> ().GoOn ();
+                faser.GetComponent<RaysControl> ().GoOn (true);
+                faser.GetComponent<RaysControl> ().position = new Vector2 (x, y);
 
                 GameObject FaserSidesHolder;
 
@@ -1894,12 +1893,12 @@ namespace RenreVex.MapRelatedFunctions {
                     FaserSidesHolder = map.mapsHolder.transform.Find ("switchs").gameObject;
                 }
 
+                parada1.transform.parent = FaserSidesHolder.transform;
+                parada1.name = "faserWall " + (FaserSidesHolder.transform.childCount - 1);
+                parada2.transform.parent = FaserSidesHolder.transform;
+                parada2.name = "faserWall " + (FaserSidesHolder.transform.childCount - 1);
                 faser.transform.parent = FaserSidesHolder.transform;
-                faser.name = "faserWall " + (FaserSidesHolder.transform.childCount - 1);
-                parada.transform.parent = FaserSidesHolder.transform;
-                parada.name = "faserWall " + (FaserSidesHolder.transform.childCount - 1);
-                raio.transform.parent = FaserSidesHolder.transform;
-                raio.name = "Ray " + (FaserSidesHolder.transform.childCount - 1);
+                faser.name = "Ray " + (FaserSidesHolder.transform.childCount - 1);
             }
         }
 
