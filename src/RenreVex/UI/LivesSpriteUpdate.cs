@@ -15,19 +15,19 @@ namespace RenreVex.UI
 
         private float minutes;
         private float seconds;
-        private bool active;
+        private bool anyRecharging;
         private bool found;
 
         private void Update()
         {
             // -1 marks "no recharging life found yet"; these flags are reset every frame.
             minutes = -1;
-            active = false;
+            anyRecharging = false;
             found = false;
 
             GetMinimumTime(ref minutes);
 
-            if (active)
+            if (anyRecharging)
             {
                 iconPlusBattery.color = new Color(1, 1, 1, 1);
             }
@@ -36,7 +36,7 @@ namespace RenreVex.UI
                 iconPlusBattery.color = new Color(1, 1, 1, 0);
             }
 
-            if (!active)
+            if (!anyRecharging)
             {
                 timer.text = string.Empty;
                 full.text = UILanguage.ID198();
@@ -73,14 +73,14 @@ namespace RenreVex.UI
 
                     // Minutes left is delta minus the minutes elapsed since the stored tick time,
                     // e.g. 30 - 12.25 = 17.75.
-                    var dt = SaveManager.save.lives[i].delta - (float)System.TimeSpan.FromTicks(System.DateTime.Now.Ticks - SaveManager.save.lives[i].time).TotalMinutes;
+                    var minutesLeft = SaveManager.save.lives[i].delta - (float)System.TimeSpan.FromTicks(System.DateTime.Now.Ticks - SaveManager.save.lives[i].time).TotalMinutes;
 
-                    if (time == -1 || dt < time)
+                    if (time == -1 || minutesLeft < time)
                     {
-                        time = dt;
+                        time = minutesLeft;
                     }
 
-                    active = true;
+                    anyRecharging = true;
                 }
                 else
                 {

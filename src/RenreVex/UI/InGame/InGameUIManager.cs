@@ -180,11 +180,11 @@ namespace RenreVex.UI.InGame {
             if (SaveManager.save.tempUnlockedLives) {
                 store.subscriptionButton.SetActive(false);
                 store.subscriptionBought.SetActive(true);
-                string uiMoreLives1 = UILanguage.ID122();
-                string uiMoreLives2 = UILanguage.ID123();
+                string remainingLabel = UILanguage.ID122();
+                string daysLabel = UILanguage.ID123();
                 // Days left, rounded by the 00 format to a whole number with at least two digits:
                 // 3.6 days shows as 04 and 12.2 as 12.
-                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", uiMoreLives1, SaveManager.save.tempUnlockedDate.Subtract(System.DateTime.Now).TotalDays, uiMoreLives2);
+                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", remainingLabel, SaveManager.save.tempUnlockedDate.Subtract(System.DateTime.Now).TotalDays, daysLabel);
             }
             store.Enable();
             // The In trigger is set one frame after the panel is activated.
@@ -232,9 +232,9 @@ namespace RenreVex.UI.InGame {
             if (SaveManager.save.tempUnlockedLives) {
                 store.subscriptionButton.SetActive(false);
                 store.subscriptionBought.SetActive(true);
-                string uiMoreLives1 = UILanguage.ID122();
-                string uiMoreLives2 = UILanguage.ID123();
-                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", uiMoreLives1, SaveManager.save.tempUnlockedDate.Subtract(System.DateTime.Now).TotalDays, uiMoreLives2);
+                string remainingLabel = UILanguage.ID122();
+                string daysLabel = UILanguage.ID123();
+                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", remainingLabel, SaveManager.save.tempUnlockedDate.Subtract(System.DateTime.Now).TotalDays, daysLabel);
             }
             store.Enable();
             yield return null;

@@ -11,8 +11,7 @@ public class AppVersion : MonoBehaviour
 {
     private void Start()
     {
-        var version = UIFunctions.GetAppVersion();
-        GetComponent<Text>().text = version;
+        GetComponent<Text>().text = UIFunctions.GetAppVersion();
     }
 }
 }

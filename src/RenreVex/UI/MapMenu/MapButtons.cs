@@ -104,14 +104,14 @@ public class MapButtons : MonoBehaviour
     }
 
     //Sets power points reached on the fase
-    public void SetPowerPoints(int score)
+    public void SetPowerPoints(int points)
     {
         // Completed phases are also released before the points are shown.
         ReleaseButton();
         // Moves the number up to leave room for the points icons.
         text.anchorMin = new Vector2(0.1f, 0.3f);
         //Check one power points got 0, 1 or 3, after that enable the object
-        if(score > 0)
+        if(points > 0)
         {
             energy[0].overrideSprite = Resources.Load<Sprite>("Sprites/PowerPointFull");
         }
@@ -120,7 +120,7 @@ public class MapButtons : MonoBehaviour
             energy[0].overrideSprite = Resources.Load<Sprite>("Sprites/PowerPointEmpty");
         }
 
-        if(score > 1)
+        if(points > 1)
         {
             energy[1].overrideSprite = Resources.Load<Sprite>("Sprites/PowerPointFull");
         }
@@ -129,7 +129,7 @@ public class MapButtons : MonoBehaviour
             energy[1].overrideSprite = Resources.Load<Sprite>("Sprites/PowerPointEmpty");
         }
 
-        if(score > 2)
+        if(points > 2)
         {
             energy[2].overrideSprite = Resources.Load<Sprite>("Sprites/PowerPointFull");
         }

@@ -81,12 +81,12 @@ namespace RenreVex.UI.MapMenu {
                 store.subscriptionButton.SetActive(false);
                 store.subscriptionBought.SetActive(true);
 
-                string tempR = UILanguage.ID122();//EN = Remaining, ES1 = Restante, ES2 = Restante
-                string tempD = UILanguage.ID123(); //EN = days, ES1 = dias, ES2 = días
+                string remainingLabel = UILanguage.ID122();//EN = Remaining, ES1 = Restante, ES2 = Restante
+                string daysLabel = UILanguage.ID123(); //EN = days, ES1 = dias, ES2 = días
                 // The {1:00} format rounds the fractional days to a whole number padded to two
                 // digits. For example 3.6 days shows as "04" and 0.2 shows as "00". A past expiry
                 // gives a negative count.
-                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", tempR, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, tempD);
+                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", remainingLabel, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, daysLabel);
             }
 
             background.PartialFadeIn();
@@ -179,27 +179,27 @@ namespace RenreVex.UI.MapMenu {
                 store.subscriptionButton.SetActive(false);
                 store.subscriptionBought.SetActive(true);
 
-                string tempR = string.Empty; //EN = Remaining, ES1 = Restante, ES2 = Restante
+                string remainingLabel = string.Empty; //EN = Remaining, ES1 = Restante, ES2 = Restante
                 if(Application.systemLanguage == SystemLanguage.English) {
-                    tempR = "Remaining";
+                    remainingLabel = "Remaining";
                 }
                 if(Application.systemLanguage == SystemLanguage.Portuguese) {
-                    tempR = "Restante";
+                    remainingLabel = "Restante";
                 }
                 if(Application.systemLanguage == SystemLanguage.Spanish) {
-                    tempR = "Restante";
+                    remainingLabel = "Restante";
                 }
-                string tempD = string.Empty; //EN = days, ES1 = dias, ES2 = días
+                string daysLabel = string.Empty; //EN = days, ES1 = dias, ES2 = días
                 if(Application.systemLanguage == SystemLanguage.English) {
-                    tempD = "days";
+                    daysLabel = "days";
                 }
                 if(Application.systemLanguage == SystemLanguage.Portuguese) {
-                    tempD = "dias";
+                    daysLabel = "dias";
                 }
                 if(Application.systemLanguage == SystemLanguage.Spanish) {
-                    tempD = "días";
+                    daysLabel = "días";
                 }
-                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", tempR, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, tempD);
+                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", remainingLabel, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, daysLabel);
             }
 
             loadingStore.closeButton.enabled = false;
@@ -457,27 +457,27 @@ namespace RenreVex.UI.MapMenu {
                 store.subscriptionButton.SetActive(false);
                 store.subscriptionBought.SetActive(true);
 
-                string tempR = string.Empty; //EN = Remaining, ES1 = Restante, ES2 = Restante
+                string remainingLabel = string.Empty; //EN = Remaining, ES1 = Restante, ES2 = Restante
                 if(Application.systemLanguage == SystemLanguage.English) {
-                    tempR = "Remaining";
+                    remainingLabel = "Remaining";
                 }
                 if(Application.systemLanguage == SystemLanguage.Portuguese) {
-                    tempR = "Restante";
+                    remainingLabel = "Restante";
                 }
                 if(Application.systemLanguage == SystemLanguage.Spanish) {
-                    tempR = "Restante";
+                    remainingLabel = "Restante";
                 }
-                string tempD = string.Empty; //EN = days, ES1 = dias, ES2 = días
+                string daysLabel = string.Empty; //EN = days, ES1 = dias, ES2 = días
                 if(Application.systemLanguage == SystemLanguage.English) {
-                    tempD = "days";
+                    daysLabel = "days";
                 }
                 if(Application.systemLanguage == SystemLanguage.Portuguese) {
-                    tempD = "dias";
+                    daysLabel = "dias";
                 }
                 if(Application.systemLanguage == SystemLanguage.Spanish) {
-                    tempD = "días";
+                    daysLabel = "días";
                 }
-                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", tempR, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, tempD);
+                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", remainingLabel, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, daysLabel);
             }
 
             store.Enable();
@@ -564,27 +564,27 @@ namespace RenreVex.UI.MapMenu {
                 store.subscriptionButton.SetActive(false);
                 store.subscriptionBought.SetActive(true);
 
-                string tempR = string.Empty; //EN = Remaining, ES1 = Restante, ES2 = Restante
+                string remainingLabel = string.Empty; //EN = Remaining, ES1 = Restante, ES2 = Restante
                 if(Application.systemLanguage == SystemLanguage.English) {
-                    tempR = "Remaining";
+                    remainingLabel = "Remaining";
                 }
                 if(Application.systemLanguage == SystemLanguage.Portuguese) {
-                    tempR = "Restante";
+                    remainingLabel = "Restante";
                 }
                 if(Application.systemLanguage == SystemLanguage.Spanish) {
-                    tempR = "Restante";
+                    remainingLabel = "Restante";
                 }
-                string tempD = string.Empty; //EN = days, ES1 = dias, ES2 = días
+                string daysLabel = string.Empty; //EN = days, ES1 = dias, ES2 = días
                 if(Application.systemLanguage == SystemLanguage.English) {
-                    tempD = "days";
+                    daysLabel = "days";
                 }
                 if(Application.systemLanguage == SystemLanguage.Portuguese) {
-                    tempD = "dias";
+                    daysLabel = "dias";
                 }
                 if(Application.systemLanguage == SystemLanguage.Spanish) {
-                    tempD = "días";
+                    daysLabel = "días";
                 }
-                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", tempR, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, tempD);
+                store.subscriptionBought.GetComponent<Text>().text = string.Format("{0}: {1:00} {2}", remainingLabel, SaveManager.save.tempUnlockedDate.Subtract(DateTime.Now).TotalDays, daysLabel);
             }
 
             store.Enable();
