@@ -208,20 +208,20 @@ class Commands
         }
         MethodInfo method = methods.OrderBy(m => m.GetParameters().Length).First();
 
-        Component target_ = null;
+        Component receiver = null;
         if (!method.IsStatic)
         {
-            target_ = ActiveComponents(type).FirstOrDefault(c => objectName == null || c.gameObject.name == objectName);
-            if (target_ == null)
+            receiver = ActiveComponents(type).FirstOrDefault(c => objectName == null || c.gameObject.name == objectName);
+            if (receiver == null)
             {
                 Console.WriteLine("error: no active " + type.Name + (objectName != null ? " on " + objectName : ""));
                 return;
             }
             // A button that is not interactable does not call its handler.
-            var button = target_.GetComponent<Button>();
+            var button = receiver.GetComponent<Button>();
             if (button != null && (!button.interactable || !button.enabled))
             {
-                Console.WriteLine("error: " + target_.gameObject.name + " is not interactable");
+                Console.WriteLine("error: " + receiver.gameObject.name + " is not interactable");
                 return;
             }
         }
@@ -239,7 +239,7 @@ class Commands
         }
         try
         {
-            method.Invoke(target_, values);
+            method.Invoke(receiver, values);
         }
         catch (TargetInvocationException e)
         {
@@ -324,11 +324,11 @@ class Commands
             var lives = new List<string>();
             for (int i = 0; i < save.lives.Length; i++)
             {
-                Live l = save.lives[i];
-                string state = l.active ? (l.dirty ? "in use" : "full") : "empty";
-                if (!l.active)
+                Live life = save.lives[i];
+                string state = life.active ? (life.dirty ? "in use" : "full") : "empty";
+                if (!life.active)
                 {
-                    double left = l.delta - TimeSpan.FromTicks(DateTime.Now.Ticks - l.time).TotalMinutes;
+                    double left = life.delta - TimeSpan.FromTicks(DateTime.Now.Ticks - life.time).TotalMinutes;
                     state += string.Format(CultureInfo.InvariantCulture, " ({0:0.0} min)", left);
                 }
                 lives.Add((i + 1) + " " + state);
@@ -340,7 +340,7 @@ class Commands
         {
             // What each level button shows: locked, open, or done with its power points.
             var states = new List<string>();
-            foreach (MapButtons b in ActiveComponents(typeof(MapButtons)).Cast<MapButtons>())
+            foreach (MapButtons b in ActiveComponents(typeof(MapButtons)))
             {
                 string state = !b.button.interactable ? "locked" : "open";
                 if (b.energy[0].overrideSprite != null)
@@ -354,7 +354,7 @@ class Commands
 
         // Animators in a triggered state (each lasts 0.5 s): the menu and panel transitions.
         var playing = new List<string>();
-        foreach (Animator a in ActiveComponents(typeof(Animator)).Cast<Animator>())
+        foreach (Animator a in ActiveComponents(typeof(Animator)))
         {
             string state = a.GetCurrentAnimatorStateInfo(0).ToString();
             if (state.StartsWith("playing")) playing.Add(a.gameObject.name + state.Substring("playing".Length));

@@ -410,12 +410,12 @@ namespace UnityEngine
 					co.stack.Pop();
 					continue;
 				}
-				object y = top.Current;
+				object yielded = top.Current;
 				co.waitFor = null;
 				co.waitOp = null;
 				co.resumeTime = double.NegativeInfinity;
 				co.resumeFrame = frame + 1;
-				switch (y)
+				switch (yielded)
 				{
 					case IEnumerator nested:
 						// Runs at once inside this step; the caller resumes when it ends.
