@@ -206,8 +206,7 @@ namespace RenreVex.MapRelatedFunctions {
         /// <summary>
         /// Returns the Code of a specific position of the current map
         /// </summary>
-        /// <param name="x">x axis position</param>
-        /// <param name="y">y axis position</param>
+        /// <param name="position">x and y axis position</param>
         /// <returns>return a <see cref="Codes"/></returns>
         public static Codes GetCode (Vector2 position) {
             // Truncates both components after the bounds test. (2.9, 0.1) reads cell (2, 0).
