@@ -33,6 +33,7 @@ class Commands
     readonly Stopwatch clock = Stopwatch.StartNew();
     double lastFrame;
     double nextFrame;
+    double frameEnd;
 
     /// <summary>
     /// A script file is read whole, so its commands run back to back; standard input is read
@@ -60,6 +61,7 @@ class Commands
     public int Run()
     {
         Frame();
+        lastFrame = frameEnd; // the start (the first scene's load) is no game time either
         while (true)
         {
             if (lines.TryTake(out string line))
@@ -77,10 +79,14 @@ class Commands
         }
     }
 
-    /// <summary>One frame, paced to 60 a second of real time.</summary>
+    /// <summary>
+    /// One frame, paced to 60 a second of real time. The time spent outside frames since the last
+    /// one (a command's own work: a click's call, a show) is no game time.
+    /// </summary>
     void Frame()
     {
         double now = clock.Elapsed.TotalSeconds;
+        lastFrame += now - frameEnd;
         if (now < nextFrame)
         {
             Thread.Sleep(TimeSpan.FromSeconds(nextFrame - now));
@@ -90,6 +96,7 @@ class Commands
         float dt = (float)(now - lastFrame);
         lastFrame = now;
         EngineHost.Step(dt);
+        frameEnd = clock.Elapsed.TotalSeconds;
     }
 
     void Frames(int n)
